@@ -1,0 +1,14 @@
+using Daldetia.Enums;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Daldetia.Classes.Objects.Base
+{
+	public class Unit : Classes.Physics.Shape
+	{
+		public DamageTypes damegeType = DamageTypes.All;
+		#region Properties
+		public float Damage { get; set; }
+		#endregion
+	}
+}

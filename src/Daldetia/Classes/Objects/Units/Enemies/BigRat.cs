@@ -1,0 +1,42 @@
+using Daldetia.Classes.Objects.Units.Main;
+using Daldetia.Classes.Objects.Base;
+
+namespace Daldetia.Classes.Objects.Units.Enemies
+{
+    /// <summary>
+    /// Большая крыса
+    /// Реализация класса для вражеской крупной крысы.
+    /// </summary>
+    public class BigRat:EnemyUnit
+    {
+        /// <summary>
+        /// Аттрибут - Количество жизней
+        /// </summary>
+        public const int LIVES = 1000;
+
+        /// <summary>
+        /// Стоимость
+        /// </summary>
+        public const int MONEY = 20;
+
+        /// <summary>
+        /// Конструктор.
+        /// </summary>
+        /// <param name="content">Ссылка на менеджер контента.</param>
+        public BigRat(Microsoft.Xna.Framework.Content.ContentManager content)
+            : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\bigRat"), 4)
+        {
+            Damage = 5.0f;
+            Lives = 1000;
+            BackPrice = MONEY;
+            Acceleration = 0.7f;
+
+            ArrowDefensePercent = 10;
+            AxeDefensePercent = 0;
+            BombDefensePercent = 0;
+            MagicDefensePercent = 0;
+            FireDefensePercent = 0;
+            IceDefensePercent = 0;
+        }
+    }
+}

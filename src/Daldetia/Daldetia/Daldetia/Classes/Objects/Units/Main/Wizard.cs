@@ -1,0 +1,28 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Daldetia.Classes.Objects.Base;
+using Daldetia.Classes.Objects.Bullets;
+using Daldetia.Classes.Objects.Towers;
+
+namespace Daldetia.Classes.Objects.Units.Main
+{
+    public class Wizard : MainUnit
+    {
+        public Wizard()
+            : base(MainGame.world.content.Load<Texture2D>(@"Textures\Game\Units\wizard"))
+        {
+ 
+        }
+
+        public override void Shot(EnemyUnit enemyUnit)
+        {
+            MainGame.world.bullets.Fire(new Magic(Position, enemyUnit) { damage = Damage, damageType = damegeType });
+            base.Shot(enemyUnit);
+        }
+    }
+}

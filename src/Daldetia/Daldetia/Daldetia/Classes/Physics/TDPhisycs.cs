@@ -1,0 +1,183 @@
+using System;
+using System.Linq;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Audio;
+using Microsoft.Xna.Framework.Content;
+using Microsoft.Xna.Framework.GamerServices;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
+using Daldetia.Classes.Objects.Base;
+using Daldetia.Classes.Objects;
+using Daldetia.Enums;
+
+namespace Daldetia.Classes.Physics
+{
+    public class TDPhisycs
+    {
+        #region Constructors
+
+        public TDPhisycs()
+        {
+
+        }
+
+        #endregion
+
+        #region Static members
+
+        static float distanceToFinish = float.MaxValue;
+
+        static EnemyUnit enemyUnit = null;
+
+        #endregion
+
+        #region Static methods
+
+        #region Update unit method
+
+        /// <summary>
+        /// Update unit.
+        /// </summary>
+        /// <param name="enemyUnit">Unit.</param>
+        public static void UpdateUnit(GameTime gameTime, World world, EnemyUnit enemyUnit)
+        {
+            if (enemyUnit.pathPointID > 0 && !enemyUnit.NeedRemove)
+            {
+                 //Get the current point.
+                 var pathList = world.pathManager.Path;
+
+                 if (pathList.Count > 0)
+                 {
+                     Managers.Levels.PathPoint prevPoint = pathList[enemyUnit.pathPointID];
+
+                     //Get distance to this point...	
+                     float toHit = Vector2.Distance(prevPoint.Position, enemyUnit.Position - enemyUnit.PositionOffset);
+                     if (toHit < 5.0f)
+                     {
+                         //We are at the next point, so get the next point.
+                         int nextID = prevPoint.GetNextID();
+                         if (pathList.ContainsKey(nextID) && nextID != enemyUnit.pathPointID)
+                         {
+                             Managers.Levels.PathPoint nextPoint = pathList[prevPoint.GetNextID()];
+
+                             //Update current point.
+                             enemyUnit.pathPointID = nextPoint.ID;
+
+                             //Now update the speed to aim for the next point.
+                             enemyUnit.Speed = Vector2.Normalize(nextPoint.Position + enemyUnit.PositionOffset - enemyUnit.Position);
+                         }
+                         else
+                         {
+                             MainDamage(enemyUnit, world);
+                         }
+                     }
+                 } 
+            }
+        }
+
+        #endregion
+
+        #region Update unit towers
+
+        /// <summary>
+        /// Update unit towers.
+        /// </summary>
+        /// <param name="gameTime">Game time.</param>
+        /// <param name="world">Game world.</param>
+        public static void UpdateTower(GameTime gameTime, World world, Tower tower)
+        {
+            distanceToFinish = float.MaxValue;
+            enemyUnit = null;
+            
+            if (tower != null)
+            {
+                tower.randomunits.Clear();
+                for (int i = 0; i < world.unitsList.Count; i++)
+                {
+                    EnemyUnit currentUnit = world.unitsList[i];
+
+                    if(currentUnit != null)
+                    {
+                        float diff2 = Vector2.Distance(tower.Position, currentUnit.Position);
+
+                        if (tower.AtackRadius > diff2 && tower != null)
+                        {
+                            var otherEnemyUnit = currentUnit;
+                            
+                            if (tower.enemyUnit != null && tower.enemyUnit is EnemyUnit)
+                            {
+                                if (tower.enemyUnit.NeedRemove)
+                                    tower.enemyUnit = null;
+
+                                if (tower.enemyUnit != null && Vector2.Distance(tower.Position, tower.enemyUnit.Position) < tower.AtackRadius)
+                                {
+                                    enemyUnit = tower.enemyUnit as EnemyUnit;
+                                    break;
+                                }
+                            }
+                                
+                            float range = otherEnemyUnit.GetDistanceToFinish();
+
+                            if ((tower.damegeType.HasFlag(DamageTypes.Arrow) && otherEnemyUnit.ArrowDefensePercent  < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Axe) && otherEnemyUnit.AxeDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Bomb) && otherEnemyUnit.BombDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Magic) && otherEnemyUnit.MagicDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Fire) && otherEnemyUnit.FireDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Ice) && otherEnemyUnit.IceDefensePercent < 100))
+                            {
+                                if (tower.RandomAtack)
+                                {
+                                    tower.randomunits.Add(i);
+                                }
+                                else
+                                {
+                                    if (range < distanceToFinish)
+                                    {
+                                        enemyUnit = otherEnemyUnit;
+                                        distanceToFinish = range;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    
+                }
+            }
+
+            if (enemyUnit == null && tower != null && tower.RandomAtack && tower.randomunits.Count > 0)
+            {
+                int index = tower.randomunits[MainGame.rnd.Next(0, tower.randomunits.Count)];
+
+                if (world.unitsList.Count > index)
+                {
+                    enemyUnit = world.unitsList[index];
+                }                
+            }
+
+            if (enemyUnit != null)
+                tower.Attack(enemyUnit, gameTime);
+        }
+
+        #endregion
+
+        #region Main damage
+
+        /// <summary>
+        /// Take lives from the player's base.
+        /// </summary>
+        /// <param name="unit">Unit.</param>
+        static void MainDamage(Unit unit, World world)
+        {
+            unit.Speed = Vector2.Zero;
+            unit.NeedRemove = true;
+            world.scores.Add(new Objects.Score((int)-unit.Damage, Color.Red, unit.Position));
+            world.Lives = world.Lives - (int)unit.Damage;
+            MainGame.audioManager.PlaySound("towerdamage");
+        }
+
+        #endregion
+
+        #endregion
+    }
+}
