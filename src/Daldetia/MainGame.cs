@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -13,8 +12,6 @@ using Daldetia.Managers.Input;
 using Daldetia.Managers.Levels;
 using Daldetia.Storage;
 using Daldetia.Classes;
-using Daldetia.Components.TimeSpaces;
-using Daldetia.Excess;
 using Daldetia.Managers.PopupWindows;
 using Daldetia.Popups;
 using Daldetia.Components;
@@ -219,8 +216,8 @@ namespace Daldetia
             {
                 foreach (Level level in levelManager.levels.Levels)
                 {
-                    LevelStatus ls = null;
-                    foreach (LevelStatus levelStatus in gameStatusStorage.gameStatus.LevelStatuses)
+                    Storage.LevelStatus ls = null;
+                    foreach (Storage.LevelStatus levelStatus in gameStatusStorage.gameStatus.LevelStatuses)
                     {
                         if (levelStatus.ID == level.ID)
                         {

@@ -40,13 +40,13 @@ namespace Daldetia
                 btnOk = new Button(
                         MainGame.content.Load<Texture2D>("Textures\\General\\btnBigDefault"),
                         MainGame.content.Load<Texture2D>("Textures\\General\\btnBigFocused"),
-                        position: new Vector2(Position.X - 250, Position.Y + 250)
+                        _position: new Vector2(Position.X - 250, Position.Y + 250)
                     ));
             buttons.Add(
                    btnCancel = new Button(
                             MainGame.content.Load<Texture2D>("Textures\\General\\btnBigDefault"),
                             MainGame.content.Load<Texture2D>("Textures\\General\\btnBigFocused"),
-                            position:new Vector2(Position.X + 250, Position.Y + 250)
+                            _position:new Vector2(Position.X + 250, Position.Y + 250)
                        ));
             btnCancel.click = CloseClick;
 

@@ -54,9 +54,9 @@ namespace Daldetia
                 btnClose = new Button(
                     MainGame.content.Load<Texture2D>("Textures\\General\\btnBigDefault"),
                     MainGame.content.Load<Texture2D>("Textures\\General\\btnBigFocused"),
-                    position:new Vector2(Origin.X, Origin.Y + 500),
-                    text: "Close",
-                    parent: this
+                    _position:new Vector2(Origin.X, Origin.Y + 500),
+                    _title: "Close",
+                    _parent: this
                     ));
             btnClose.click += Hide;
             

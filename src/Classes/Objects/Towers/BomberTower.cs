@@ -35,7 +35,7 @@ namespace Daldetia.Classes.Objects.Towers
             Damage = DAMAGE;
             MaxLevel = AvailableLevel;
             Name = unitType.Name;
-            damegeType = Enums.DamageTypes.Bomb;
+            damegeType = Daldetia.Enums.DamageTypes.Bomb;
 
         }
 

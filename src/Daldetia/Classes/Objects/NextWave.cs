@@ -106,7 +106,7 @@ namespace Daldetia.Classes.Objects
             {
                 MainGame.spriteBatch.Draw(bg1);
                 MainGame.spriteBatch.Draw(bg2);
-                MainGame.spriteBatch.DrawTextLine(MainGame.bronicFont, Title, MainGame.TextBorderColor * alpha, MainGame.DefaultTextColor * alpha, Vector2.One, 0f, titlePosition, titleOrigin, Managers.SpriteBatchExtension.TextStyle.Bordered);
+                MainGame.spriteBatch.DrawTextLine(MainGame.bronicFont, Title, MainGame.TextBorderColor * alpha, MainGame.DefaultTextColor * alpha, Vector2.One, 0f, titlePosition, titleOrigin, SpriteBatchExtension.TextStyle.Bordered);
             }
         }
     }

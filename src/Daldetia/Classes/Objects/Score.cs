@@ -57,7 +57,7 @@ namespace Daldetia.Classes.Objects
                 MainGame.spriteBatch.Draw(coinsTexture, (position - new Vector2(origin.X + coinsTexture.Width + 8, coinsTexture.Height / 2 - 3)) * MainGame.world.mapScale + MainGame.world.mapOffset, null, Color.White * alpha);
             }
 
-            MainGame.spriteBatch.DrawTextLine(MainGame.bronicMediumFont, (score > 0 ? "+" + score : score.ToString()), Color.Black * alpha, color * alpha, Vector2.One, 0f, position * MainGame.world.mapScale + MainGame.world.mapOffset, origin, Managers.SpriteBatchExtension.TextStyle.Bordered);
+            MainGame.spriteBatch.DrawTextLine(MainGame.bronicMediumFont, (score > 0 ? "+" + score : score.ToString()), Color.Black * alpha, color * alpha, Vector2.One, 0f, position * MainGame.world.mapScale + MainGame.world.mapOffset, origin, SpriteBatchExtension.TextStyle.Bordered);
 
         }
     }

@@ -2,7 +2,6 @@ using System;
 
 using Microsoft.Xna.Framework;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.Extensions;
 using Daldetia.Classes.Objects.Base;
 using Microsoft.Xna.Framework.Input;
 using Daldetia.Screens;

@@ -4,8 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.Extensions;
-using Daldetia.Classes.Helpers;
 using Daldetia.Classes.Objects.Base;
 using Daldetia.Screens;
 using Daldetia.Classes.Objects.General;

@@ -1,7 +1,5 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Daldetia.Classes.Extensions;
-using Daldetia.Classes.Helpers;
 using Daldetia.Managers.Input;
 
 namespace Daldetia.Classes.Objects.Base

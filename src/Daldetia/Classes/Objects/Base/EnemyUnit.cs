@@ -11,7 +11,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 using Daldetia.Enums;
-using Daldetia.Classes.Extension;
 
 using Daldetia.Managers.BulletManager;
 using Daldetia.Screens;

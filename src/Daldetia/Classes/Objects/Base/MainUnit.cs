@@ -2,7 +2,6 @@ using Daldetia.Classes.Physics;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using Daldetia.Classes.Extension;
 using Daldetia.Enums;
 using Daldetia.Managers.BulletManager;
 using Daldetia.Screens;

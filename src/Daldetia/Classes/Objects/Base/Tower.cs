@@ -4,10 +4,8 @@ using System.Linq;
 
 using Daldetia.Classes.Physics;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.Extension;
 
 using Daldetia.Managers.Levels;
-using Daldetia.Shared;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

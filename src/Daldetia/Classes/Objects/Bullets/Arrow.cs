@@ -1,5 +1,4 @@
 using Daldetia.Classes.Physics;
-using Daldetia.Classes.Extension;
 
 using Daldetia.Managers.Particles;
 

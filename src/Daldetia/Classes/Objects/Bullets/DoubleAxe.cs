@@ -1,7 +1,6 @@
 using System;
 
 using Daldetia.Classes.Physics;
-using Daldetia.Classes.Extension;
 
 using Daldetia.Managers.Particles;
 

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using Android.Content;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -8,12 +7,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.General;
-using Daldetia.Classes.Basic;
-using Daldetia.Classes.Location;
-using Daldetia.Classes.Player;
-using Daldetia.Classes.Ship.Ammo;
-using Daldetia.Classes.Ship;
 using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
 using Daldetia.Classes.Objects.Explosion;
@@ -21,7 +14,7 @@ using Microsoft.Xna.Framework.Media;
 
 namespace Daldetia.Classes.Objects.Bullets
 {
-    public class Fire : BulletManager.Bullet
+    public class Fire : Managers.BulletManager.Bullet
     {
         Vector2 _startPoint;
         EnemyUnit _enemyUnit;

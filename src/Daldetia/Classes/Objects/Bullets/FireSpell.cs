@@ -1,5 +1,4 @@
 using System;
-using Android.Content;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -7,22 +6,15 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.General;
-using Daldetia.Classes.Basic;
-using Daldetia.Classes.Location;
-using Daldetia.Classes.Player;
-using Daldetia.Classes.Ship.Ammo;
-using Daldetia.Classes.Ship;
 using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
 using Daldetia.Classes.Objects.Explosion;
 using Daldetia.Managers.Particles;
-using XELibrary;
 using Microsoft.Xna.Framework.Media;
 
 namespace Daldetia.Classes.Objects.Bullets
 {
-    public class FireSpell : BulletManager.Bullet
+    public class FireSpell : Managers.BulletManager.Bullet
     {
         ParticleController particleController;
         Rectangle rect;

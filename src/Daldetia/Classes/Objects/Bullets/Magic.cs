@@ -1,5 +1,3 @@
-using Android.Content;
-using Android.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -7,12 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.General;
-using Daldetia.Classes.Basic;
-using Daldetia.Classes.Location;
-using Daldetia.Classes.Player;
-using Daldetia.Classes.Ship.Ammo;
-using Daldetia.Classes.Ship;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
@@ -21,7 +13,7 @@ using Daldetia.Managers.Particles;
 
 namespace Daldetia.Classes.Objects.Bullets
 {
-    public class Magic : BulletManager.Bullet
+    public class Magic : Managers.BulletManager.Bullet
     {
         ParticleController particleController;
 

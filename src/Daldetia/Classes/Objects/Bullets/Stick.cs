@@ -1,6 +1,4 @@
 using System;
-using Android.Content;
-using Android.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -8,12 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.General;
-using Daldetia.Classes.Basic;
-using Daldetia.Classes.Location;
-using Daldetia.Classes.Player;
-using Daldetia.Classes.Ship.Ammo;
-using Daldetia.Classes.Ship;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
@@ -23,7 +15,7 @@ using Daldetia.Classes.Objects.Bullets;
 
 namespace Daldetia.Classes.Objects.Bullets
 {
-    public class Stick : BulletManager.Bullet
+    public class Stick : Managers.BulletManager.Bullet
     {
         public Stick(Vector2 startPoint, EnemyUnit enemyUnit)
             : base(startPoint, enemyUnit.Position, enemyUnit, MainGame.world.content.Load<Texture2D>("Textures\\Game\\Bullets\\bulletStick"), 0.1f)

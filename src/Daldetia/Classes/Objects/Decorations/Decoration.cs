@@ -1,5 +1,3 @@
-using Android.Content;
-using Android.Graphics;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -7,12 +5,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
-using Daldetia.Classes.General;
-using Daldetia.Classes.Basic;
-using Daldetia.Classes.Location;
-using Daldetia.Classes.Player;
-using Daldetia.Classes.Ship.Ammo;
-using Daldetia.Classes.Ship;
 using Daldetia.Classes.Objects.Base;
 
 namespace Daldetia.Classes.Objects.Decorations

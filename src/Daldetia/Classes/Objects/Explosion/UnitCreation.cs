@@ -1,6 +1,4 @@
 using Daldetia.Classes.Physics;
-using Daldetia.Managers.Effects;
-using Daldetia.Managers.Screens;
 using Daldetia.Screens;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;

@@ -1,7 +1,6 @@
 using Daldetia.Classes.Effects;
 using Daldetia.Classes.VisualEffects;
 using Daldetia.Classes.Weathers;
-using Daldetia.Managers.Dialogues;
 using Microsoft.Xna.Framework;
 using System.Collections.Generic;
 

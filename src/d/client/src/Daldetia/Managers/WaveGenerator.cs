@@ -3,8 +3,6 @@ using System;
 using Daldetia.Classes.Enums;
 using Daldetia.Screens;
 using Daldetia.Managers.Levels;
-using Daldetia.Classes.Extensions;
-using Daldetia.Classes.Helpers;
 
 namespace Daldetia.Managers
 {

@@ -1,0 +1,9 @@
+namespace Daldetia.Classes.Objects.Spells
+{
+    public enum SpellTypes
+    {
+        Fire,
+        Ice,
+        Arrow
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldetia.Managers.Levels
+{
+	public enum LevelStatus
+	{
+		Disabled,
+		Current,
+		Finished
+	}
+}

@@ -1,0 +1,43 @@
+namespace Daldetia.Classes.Enums
+{
+    public enum EnemyUnitTypes
+    {
+        SmallSkeleton,
+        SmallDaemon,
+        SmallSlide,
+        SmallSlideHelmet,
+        SmallRat,
+        SmallRatWarrior,
+        SmallRatTNT,
+        SmallFilin,
+        SmallLittleDaemon,
+        SmallSavage,
+        SmallSnorra,
+        FlyGhost,
+        FlyFireSkull,
+        FlyCrown,
+        FlyMidge,
+        FlyMidge2,
+        FlyVoron,
+        MediumSkeleton,
+        MediumDaemon,
+        MediumSlide,
+        MediumRat,
+        MediumFire,
+        MediumFilin,
+        MediumSavage,
+        MediumSnorra,
+        MediumIcedaemon,
+        BigSkeleton,
+        BigDaemon,
+        BigDaemonWizard,
+        BigSlide,
+        BigRat,
+        BigSavage,
+        BigIceDaemon,
+        BossSkeleton,
+        BossKong,
+        BossDaemon,
+        BossSnowman
+    }
+}

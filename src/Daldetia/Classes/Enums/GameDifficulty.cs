@@ -1,0 +1,10 @@
+namespace Daldetia.Classes.Enums
+{
+    public enum GameDifficulty
+    {
+        Easy,
+        Normal,
+        Hard,
+        Survival
+    }
+}

@@ -1,0 +1,9 @@
+namespace Daldetia.Classes.Enums
+{
+    public enum TowerTypes
+    {
+        none,
+        main,
+        enemy
+    }
+}

@@ -1,0 +1,11 @@
+namespace Daldetia.Classes.Enums
+{
+    public enum WeatherTypes
+    {
+        dust,
+        rain,
+        leafs,
+        snow,
+        cinder
+    }
+}
