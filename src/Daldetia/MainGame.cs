@@ -88,6 +88,8 @@ namespace Daldetia
             instance = this;
 
             graphics = new GraphicsDeviceManager(this);
+            graphics.PreferredBackBufferWidth = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Width;
+            graphics.PreferredBackBufferHeight = GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height;
             bool USE_EMULATOR = true;
 
             graphics.IsFullScreen =  USE_EMULATOR;
@@ -341,6 +343,7 @@ namespace Daldetia
 				messageBox.Draw (gameTime);
 			}
 
+            screenManager.DrawSetScreen(gameTime);
             spriteBatch.End();
            
             if (Debug.Instance.visible)

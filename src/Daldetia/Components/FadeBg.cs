@@ -26,7 +26,7 @@ namespace Daldetia.Components
 
       public void Draw(GameTime gameTime, Color color)
       {
-          MainGame.spriteBatch.Draw(fadeBg, MainGame.fullScreenRectangle, Color.White);
+          MainGame.spriteBatch.Draw(fadeBg, MainGame.fullScreenRectangle, color);
       }
   }
 }

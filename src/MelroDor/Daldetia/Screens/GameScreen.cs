@@ -57,7 +57,7 @@ namespace Daldetia.Screens
 		private void ExitClick()
 		{
 			MainGame.messageBox.btnOk.click = ExitLevel;
-			MainGame.messageBox.Show("Restart", "Do you really want to quit\nto map?", "...Yep...", "NO-O-O!");
+			MainGame.messageBox.Show("Quit", "Do you really want to quit\nto map?", "...Yep...", "NO-O-O!");
 		}
 
 		public override void Update(GameTime gameTime)

@@ -13,6 +13,7 @@ namespace Daldetia.Screens
 		private Sprite logoSprite;
 		private Timer timer;
 		private ZoomEffect zoomEffect;
+		private bool elapsed;
 
 		public override void Initialize()
 		{
@@ -34,7 +35,7 @@ namespace Daldetia.Screens
 		void timer_Elapsed(object sender, ElapsedEventArgs e)
 		{
 			timer.Stop();
-			MainGame.screenManager.ActivateScreenByName(typeof(MainMenuScreen).Name);
+			elapsed = true;
 		}
 		//пропуск загрузки
 		public override void Update(GameTime gameTime)
@@ -42,6 +43,10 @@ namespace Daldetia.Screens
 			if (MainGame.inputManager.MouseButtonWasClicked(MouseButtons.Left)|| MainGame.inputManager.KeyWasReleased(Keys.Escape)|| MainGame.inputManager.KeyWasReleased(Keys.Enter))
 			{
 				timer_Elapsed(null,null);
+			}
+			if (elapsed)
+			{
+				MainGame.screenManager.ActivateScreenByName(typeof(MainMenuScreen).Name);
 			}
 			logoSprite.Scale = zoomEffect.Update(gameTime);
 			base.Update(gameTime);

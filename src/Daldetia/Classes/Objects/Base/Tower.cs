@@ -145,6 +145,8 @@ namespace Daldetia.Classes.Objects.Base
             {
                 MainGame.world.Balance -= this.Price;
                 this.Level++;
+                this.Damage = GetLevelUpDamage(Level);
+                this.AttackSleep = GetLevelUpSpeed(Level);
 
                 this.offsetY = (Level - 1) * (int)this.frameSize.Y;
 
@@ -159,12 +161,12 @@ namespace Daldetia.Classes.Objects.Base
                 }
 
                 lvlUp = true;
-            }
 
             TowerUpgrade explosion = new TowerUpgrade(Position + new Vector2(0, 1));
             MainGame.world.allObjects.Add(explosion);
 
             MainGame.audioManager.PlaySound("upgrade");
+            }
 
             return lvlUp;
         }

@@ -58,7 +58,7 @@ namespace Daldetia.Classes.Physics
                          int nextID = prevPoint.GetNextID();
                          if (pathList.ContainsKey(nextID) && nextID != enemyUnit.pathPointID)
                          {
-                             Managers.Levels.PathPoint nextPoint = pathList[prevPoint.GetNextID()];
+                             Managers.Levels.PathPoint nextPoint = pathList[nextID];
 
                              //Update current point.
                              enemyUnit.pathPointID = nextPoint.ID;

@@ -129,7 +129,7 @@ tempPosition=btnClose.Position;
         private void ExitClick()
         {
             MainGame.messageBox.btnOk.click=ExitLevel;
-            MainGame.messageBox.Show("Restart", "Do you really want to quit\nto map?", "...Yep...", "NO-O-O!");
+            MainGame.messageBox.Show("Quit", "Do you really want to quit\nto map?", "...Yep...", "NO-O-O!");
         }
 
         private void SetSoundVolume(float volume)
