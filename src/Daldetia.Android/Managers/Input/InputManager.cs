@@ -29,12 +29,12 @@ namespace Daldetia.Managers.Input
 			this.scale = scale;
 		}
 
-		public void Update(GameTime gameTime)
+		public virtual void Update(GameTime gameTime)
 		{
 			Update(Mouse.GetState(), Keyboard.GetState());
 		}
 
-		internal void Update(MouseState mouseState, KeyboardState keyboardState)
+		protected void Update(MouseState mouseState, KeyboardState keyboardState)
 		{
 			SpriteExtension.catchFocus = false;
 

@@ -1,0 +1,137 @@
+using System;
+using System.IO;
+using Daldetia;
+using Daldetia.Managers.Input;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Daldetia.Tests
+{
+    /// <summary>
+    /// The player's mouse and keyboard, set by the test and read by the game's own frame.
+    /// </summary>
+    sealed class ScriptedInput : InputManager
+    {
+        public MouseState mouse;
+        public KeyboardState keyboard;
+
+        public ScriptedInput() : base(MainGame.scale)
+        {
+        }
+
+        public override void Update(GameTime gameTime)
+        {
+            Update(mouse, keyboard);
+        }
+    }
+
+    /// <summary>
+    /// The real game booted as the Android activity's OnCreate does (new MainGame, then its frames), under Xvfb,
+    /// with its save folder in a folder of the test's own.
+    /// </summary>
+    sealed class GameDriver : IDisposable
+    {
+        public readonly MainGame game;
+        public readonly ScriptedInput input;
+        public readonly string saveFolder;
+
+        public GameDriver(string saveFolder = null, bool skipLogo = true)
+        {
+            this.saveFolder = saveFolder ?? Directory.CreateTempSubdirectory("daldetia").FullName;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", this.saveFolder);
+            game = new MainGame();
+            game.RunOneFrame();
+            MainGame.inputManager = input = new ScriptedInput();
+            if (skipLogo)
+            {
+                Press(Keys.Escape);
+                Until(() => Screen is Daldetia.Screens.MainMenuScreen);
+            }
+        }
+
+        public string SaveFile
+        {
+            get { return Path.Combine(saveFolder, "daldetia", "daldetia.sav"); }
+        }
+
+        public Daldetia.Managers.Screen.Screen Screen
+        {
+            get { return MainGame.screenManager.GetCurrentScreen(); }
+        }
+
+        public void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+                game.Tick();
+        }
+
+        public void Until(Func<bool> done, int maxFrames = 900)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+                game.Tick();
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Puts the pointer on a point of the 2048x1536 screen.
+        /// </summary>
+        public void Point(Vector2 point, bool down = false)
+        {
+            Vector2 raw = (point + MainGame.mouseOffset) * MainGame.scale;
+            input.mouse = new MouseState((int)Math.Round(raw.X), (int)Math.Round(raw.Y), input.mouse.ScrollWheelValue,
+                down ? ButtonState.Pressed : ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
+        }
+
+        public void Click(Vector2 point, int framesAfter = 40)
+        {
+            Point(point);
+            Frames(2);
+            Point(point, true);
+            Frames(2);
+            Point(point);
+            Frames(framesAfter);
+        }
+
+        public void Click(Sprite sprite, int framesAfter = 40)
+        {
+            Click(new Vector2(sprite.Rectangle.Center.X, sprite.Rectangle.Center.Y), framesAfter);
+        }
+
+        public void Drag(Vector2 from, Vector2 to)
+        {
+            Point(from);
+            Frames(1);
+            Point(from, true);
+            Frames(2);
+            Point(to, true);
+            Frames(2);
+            Point(to);
+            Frames(2);
+        }
+
+        public void Wheel(int notches)
+        {
+            input.mouse = new MouseState(input.mouse.X, input.mouse.Y, input.mouse.ScrollWheelValue + notches * 120,
+                input.mouse.LeftButton, ButtonState.Released, ButtonState.Released, ButtonState.Released, ButtonState.Released);
+            Frames(1);
+        }
+
+        public void Press(Keys key)
+        {
+            input.keyboard = new KeyboardState(key);
+            Frames(1);
+            input.keyboard = new KeyboardState();
+            Frames(1);
+        }
+
+        public void Dispose()
+        {
+            game.Exit();
+            game.Tick();
+            game.Dispose();
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using Daldetia.Screens;
+using Microsoft.Xna.Framework.Input;
+using Xunit;
+
+namespace Daldetia.Tests
+{
+    public class StartTests
+    {
+        [Fact]
+        public void BootShowsTheLogoThenTheMainMenuAfterFiveSeconds()
+        {
+            using (var driver = new GameDriver(skipLogo: false))
+            {
+                Assert.IsType<LogoScreen>(driver.Screen);
+                driver.Frames(240);
+                Assert.IsType<LogoScreen>(driver.Screen);
+                driver.Until(() => driver.Screen is MainMenuScreen, 180);
+            }
+        }
+
+        [Fact]
+        public void EnterSkipsTheLogo()
+        {
+            using (var driver = new GameDriver(skipLogo: false))
+            {
+                driver.Press(Keys.Enter);
+                Assert.IsType<MainMenuScreen>(driver.Screen);
+            }
+        }
+    }
+}
