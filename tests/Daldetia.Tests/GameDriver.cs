@@ -133,5 +133,44 @@ namespace Daldetia.Tests
             game.Tick();
             game.Dispose();
         }
+
+        /// <summary>
+        /// Clicks, then runs frames only until the click has done its work (popup frames are slow under Xvfb).
+        /// </summary>
+        public void ClickUntil(Sprite sprite, Func<bool> done)
+        {
+            Click(sprite, 0);
+            Until(done, 60);
+        }
+
+        public void OpenMap()
+        {
+            Click(new Vector2(1024, 800), 0);
+            Until(() => Screen is Daldetia.Screens.MapScreen);
+        }
+
+        /// <summary>
+        /// The map's level markers, in the order of the levels (the list is private to MapScreen).
+        /// </summary>
+        public System.Collections.Generic.List<Daldetia.Screens.Map.MapLevel> Markers
+        {
+            get
+            {
+                var levels = typeof(Daldetia.Screens.MapScreen).GetField("levels", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                return (System.Collections.Generic.List<Daldetia.Screens.Map.MapLevel>)levels.GetValue(Screen);
+            }
+        }
+
+        /// <summary>
+        /// From the main menu or the map: a marker's briefing, then its Easy (3), Normal (4) or Hard (5) button.
+        /// </summary>
+        public void StartLevel(int marker, int difficultyButton)
+        {
+            if (!(Screen is Daldetia.Screens.MapScreen))
+                OpenMap();
+            Popup briefing = MainGame.popupWindowsManager.Get(typeof(Daldetia.Popups.LevelDescription));
+            ClickUntil(Markers[marker], () => briefing.visible);
+            ClickUntil(briefing.buttons[difficultyButton], () => Screen is Daldetia.Screens.GameScreen);
+        }
     }
 }
