@@ -133,5 +133,75 @@ namespace Daldetia.Tests
             game.Tick();
             game.Dispose();
         }
+
+        /// <summary>
+        /// Opens the map with the main menu's Play, shows the briefing of level <paramref name="id"/> as its map
+        /// marker does and clicks one of its difficulty buttons (3 Easy, 4 Normal, 5 Hard), then waits for the level.
+        /// </summary>
+        public void StartLevel(int id, int difficultyButton = 4)
+        {
+            Click(new Vector2(1024, 800), 2);
+            Until(() => Screen is Daldetia.Screens.MapScreen);
+            var briefing = (Daldetia.Popups.LevelDescription)MainGame.popupWindowsManager.Get(typeof(Daldetia.Popups.LevelDescription));
+            briefing.level = MainGame.levelManager.GetByID(id);
+            MainGame.popupWindowsManager.Show(typeof(Daldetia.Popups.LevelDescription));
+            Click(briefing.buttons[difficultyButton], 2);
+            Until(() => Screen is Daldetia.Screens.GameScreen && MainGame.world.level.ID == id);
+        }
+
+        /// <summary>
+        /// Clicks tower button <paramref name="towerButton"/> of the bottom bar (0 Warrior ... 5 Fire), then the
+        /// centre of grid cell <paramref name="cellId"/>; returns the tower standing there, if any.
+        /// </summary>
+        public Daldetia.Classes.Objects.Base.Tower BuildTower(int towerButton, int cellId)
+        {
+            Click(new Vector2(407 + 247 * towerButton, 1412), 15);
+            Vector2 cell = MainGame.world.grid.GetPositionByCellId(cellId);
+            Click(OnScreen(cell), 15);
+            foreach (var building in MainGame.world.buildingsList)
+            {
+                if (building is Daldetia.Classes.Objects.Base.Tower && building.Position == cell)
+                    return (Daldetia.Classes.Objects.Base.Tower)building;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// The screen point of a world point at the map's current zoom.
+        /// </summary>
+        public static Vector2 OnScreen(Vector2 world)
+        {
+            return world * MainGame.world.mapScale + MainGame.world.mapOffset;
+        }
+
+        /// <summary>
+        /// An enemy made as a wave makes it, set walking from path point <paramref name="pointId"/>, <paramref name="offset"/> along its way.
+        /// </summary>
+        public static Daldetia.Classes.Objects.Base.EnemyUnit Enemy(Daldetia.Classes.Enums.EnemyUnitTypes type, int pointId, float offset = 0)
+        {
+            var unit = Daldetia.Managers.Waves.WaveManager.GetUnit(MainGame.world.content, type);
+            unit.Position = MainGame.world.pathManager.Path[pointId].Position;
+            unit.Go(pointId, offset);
+            return unit;
+        }
+
+        /// <summary>
+        /// An enemy made as a wave makes it, standing off the path at a world point.
+        /// </summary>
+        public static Daldetia.Classes.Objects.Base.EnemyUnit EnemyAt(Daldetia.Classes.Enums.EnemyUnitTypes type, Vector2 position)
+        {
+            var unit = Daldetia.Managers.Waves.WaveManager.GetUnit(MainGame.world.content, type);
+            unit.Position = position;
+            MainGame.world.AddEntry(unit);
+            return unit;
+        }
+
+        /// <summary>
+        /// A field that the game keeps private (or internal) and shows only on the screen.
+        /// </summary>
+        public static T Private<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);
+        }
     }
 }
