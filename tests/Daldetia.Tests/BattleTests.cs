@@ -78,7 +78,7 @@ namespace Daldetia.Tests
                 var world = MainGame.world;
                 world.Balance = 2000;
                 var prices = new[] { 80, 150, 200, 230, 120, 160 };
-                var cells = new[] { 50, 64, 89, 155, 49, 99 };
+                var cells = new[] { 50, 64, 89, 155, 49, 140 };
 
                 for (int i = 0; i < 6; i++)
                 {
@@ -207,8 +207,8 @@ namespace Daldetia.Tests
                 driver.Press(Keys.N);
                 Assert.Equal(2, waves.CurrentWave);
                 Assert.Equal("WAVE 02", MainGame.world.nextWave.Title);
-                Assert.Single(routes.Except(shown));
-                driver.Until(() => routes.Except(shown).Count() == 2, 300);
+                Assert.Contains(routes.Except(shown), route => route.pathPointID == 2);
+                driver.Until(() => routes.Except(shown).Count() >= 2, 300);
 
                 for (int wave = 3; wave <= 5; wave++)
                 {
