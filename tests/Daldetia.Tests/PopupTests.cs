@@ -69,7 +69,7 @@ namespace Daldetia.Tests
         {
             using (var driver = new GameDriver())
             {
-                driver.StartLevel(0, 4);
+                driver.StartLevel(1, 4);
                 var settings = Get<Settings>();
                 driver.ClickUntil(MainGame.menu.btnSettings, () => settings.visible);
                 Assert.Equal("Continue", settings.btnClose.Title);
@@ -94,7 +94,7 @@ namespace Daldetia.Tests
         {
             using (var driver = new GameDriver())
             {
-                driver.StartLevel(0, 4);
+                driver.StartLevel(1, 4);
                 var world = MainGame.world;
                 world.Lives = 7;
                 world.Balance = 0;
@@ -177,7 +177,7 @@ namespace Daldetia.Tests
                 Assert.Equal(30, status.DamagePercent_ArcherTower);
                 driver.ClickUntil(talents.btnClose, () => !talents.visible);
 
-                driver.StartLevel(0, 3);
+                driver.StartLevel(1, 3);
                 Vector2 cell = MainGame.world.grid.GetPositionByCellId(first.Grid[0].Id) * MainGame.world.mapScale + MainGame.world.mapOffset;
                 driver.Click(new Vector2(654, 1412), 2); // the Archer button, second of the bottom bar
                 driver.Click(cell, 2);

@@ -39,7 +39,7 @@ namespace Daldetia.Tests
             using (var driver = new GameDriver())
             {
                 saveFolder = driver.saveFolder;
-                driver.StartLevel(0, 3);
+                driver.StartLevel(1, 3);
                 unlocked = TowerLevels();
                 MainGame.world.waveManager.IsWavesFinish = true;
                 driver.Frames(2);
