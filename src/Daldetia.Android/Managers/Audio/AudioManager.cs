@@ -13,7 +13,6 @@ namespace Daldetia.Managers.Audio
 		ContentManager content;
 		Dictionary<string, Song> music = new Dictionary<string, Song>();
 		Dictionary<string, SoundEffect> sounds = new Dictionary<string, SoundEffect>();
-		string playingMusic;
 
 		public AudioManager(ContentManager content)
 		{
@@ -32,17 +31,15 @@ namespace Daldetia.Managers.Audio
 
 		public void PlayMusic(string name, bool repeat = true)
 		{
-			if (name == playingMusic && MediaPlayer.State == MediaState.Playing)
+			if (MediaPlayer.State == MediaState.Playing && MediaPlayer.Queue.ActiveSong == music[name])
 				return;
 
-			playingMusic = name;
 			MediaPlayer.IsRepeating = repeat;
 			MediaPlayer.Play(music[name]);
 		}
 
 		public void StopMusic()
 		{
-			playingMusic = null;
 			MediaPlayer.Stop();
 		}
 

@@ -20,7 +20,7 @@ namespace Daldetia.Managers.BulletManager
 		public Vector2 origin;
 		public float angle;
 		public bool fixedAngle = true;
-		public float Speed = 1;
+		public float Speed;
 		public bool needRemove;
 
 		public bool isMassDamage;
@@ -52,8 +52,7 @@ namespace Daldetia.Managers.BulletManager
 			this.arc = arc;
 			position = groundPoint = startPoint;
 			origin = new Vector2(texture.Width, texture.Height) / 2;
-			if (endPoint != startPoint)
-				direction = Vector2.Normalize(endPoint - startPoint);
+			direction = Vector2.Normalize(endPoint - startPoint);
 		}
 
 		public virtual void Explossion(Vector2 position)
@@ -62,9 +61,6 @@ namespace Daldetia.Managers.BulletManager
 
 		public virtual void Update(GameTime gameTime)
 		{
-			if (needRemove)
-				return;
-
 			if (target != null && !target.NeedRemove)
 				targetPoint = target.Position + targetOffset;
 
