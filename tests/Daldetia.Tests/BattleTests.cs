@@ -221,7 +221,7 @@ namespace Daldetia.Tests
         }
 
         [Fact]
-        public void AnEnemyWalksThroughAForkToTheBaseAndCostsItsDamageInLives()
+        public void AnEnemyWalksThroughAForkNearingTheBaseAndCostsItsDamageInLives()
         {
             using (var driver = new GameDriver())
             {
@@ -232,6 +232,8 @@ namespace Daldetia.Tests
 
                 driver.Until(() => unit.pathPointID != 6, 30);
                 Assert.Contains(unit.pathPointID, new[] { 7, 9 });
+                float distanceToBase = unit.GetDistanceToFinish();
+                driver.Until(() => unit.GetDistanceToFinish() < distanceToBase, 60);
                 driver.Until(() => unit.pathPointID == 8, 200);
                 driver.Until(() => unit.NeedRemove, 200);
                 Assert.True(Vector2.Distance(path[8].Position, unit.Position) < 5);

@@ -3,6 +3,7 @@ using Daldetia.Classes.Enums;
 using Daldetia.Popups;
 using Daldetia.Screens;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Xunit;
 
 namespace Daldetia.Tests
@@ -64,7 +65,7 @@ namespace Daldetia.Tests
         }
 
         [Fact]
-        public void MarkerOpensItsLevelsBriefingAndHardStartsThatLevelOnHard()
+        public void MarkerOpensItsLevelsBriefingWhoseStarsGrowWithTheirButtonAndHardStartsThatLevelOnHard()
         {
             using (var driver = new GameDriver())
             {
@@ -73,6 +74,25 @@ namespace Daldetia.Tests
                 var briefing = (LevelDescription)MainGame.popupWindowsManager.Get(typeof(LevelDescription));
                 driver.ClickUntil(driver.Markers[1], () => briefing.visible);
                 Assert.Equal(30, briefing.level.ID);
+
+                driver.Frames(1);
+                Button easy = briefing.buttons[3];
+                Texture2D stars = GameDriver.Private<Texture2D>(easy, "iconTexture");
+                Color[] star = new Color[1], pixels = new Color[2048 * 1536];
+                stars.GetData(0, new Rectangle(1, 1, 1, 1), star, 0, 1);
+                var device = MainGame.spriteBatch.GraphicsDevice;
+                var target = new RenderTarget2D(device, 2048, 1536);
+                device.SetRenderTarget(target);
+                device.Clear(Color.Transparent);
+                easy.Scale = new Vector2(2);
+                MainGame.spriteBatch.Begin();
+                easy.Draw(new GameTime());
+                MainGame.spriteBatch.End();
+                device.SetRenderTarget(null);
+                target.GetData(pixels);
+                int topLeft = System.Array.IndexOf(pixels, star[0]);
+                Vector2 scaledAroundButton = easy.Position + (easy.iconPosition - easy.Position) * 2;
+                Assert.True(Vector2.Distance(scaledAroundButton, new Vector2(topLeft % 2048, topLeft / 2048)) < 1.5f);
 
                 driver.ClickUntil(briefing.buttons[5], () => driver.Screen is GameScreen);
                 Assert.False(briefing.visible);

@@ -160,7 +160,7 @@ namespace Daldetia.Tests
         }
 
         [Fact]
-        public void TalentsStopAtThirtyPercentAndTheNextTowerBuiltDoesTheBonusDamage()
+        public void TalentsStopAtThirtyPercentAndTheNextTowerBuiltDoesTheBonusDamageAtTheBonusSpeed()
         {
             using (var driver = new GameDriver())
             {
@@ -170,6 +170,7 @@ namespace Daldetia.Tests
                 first.EasyStars = 3;
                 last.EasyStars = last.NormalStars = last.HardStars = 30;
                 status.DamagePercent_ArcherTower = 30; // 93 stars pay for 31%: only the cap can refuse
+                status.SpeedPercent_WarriorTower = status.SpeedPercent_ArcherTower = status.SpeedPercent_WizardTower = 30;
                 driver.OpenMap();
                 var talents = Get<Talents>();
                 driver.ClickUntil(MainGame.menu.btnTalents, () => talents.visible);
@@ -183,6 +184,9 @@ namespace Daldetia.Tests
                 driver.Click(cell, 2);
                 var tower = MainGame.world.buildingsList.OfType<ArcherTower>().Single();
                 Assert.Equal(ArcherTower.DAMAGE * 1.3f, tower.Damage, 3);
+                Assert.Equal(ArcherTower.ATACK_SLEEP * 0.7f, tower.AttackSleep, 3);
+                Assert.Equal(WarriorTower.ATACK_SLEEP * 0.7f, new WarriorTower(tower.Position).GetLevelUpSpeed(1), 3);
+                Assert.Equal(WizardTower.ATACK_SLEEP * 0.7f, new WizardTower(tower.Position).GetLevelUpSpeed(1), 3);
             }
         }
 

@@ -19,12 +19,14 @@ namespace Daldetia.Tests
         }
 
         [Fact]
-        public void EnterSkipsTheLogo()
+        public void EnterSkipsTheLogoToAMenuThatKeepsItsArtWhenActivatedAgain()
         {
             using (var driver = new GameDriver(skipLogo: false))
             {
                 driver.Press(Keys.Enter);
                 Assert.IsType<MainMenuScreen>(driver.Screen);
+                MainGame.screenManager.ActivateScreen(driver.Screen);
+                Assert.False(GameDriver.Private<Sprite>(driver.Screen, "logo").Texture.IsDisposed);
             }
         }
     }

@@ -197,7 +197,7 @@ namespace Daldetia
 
                 if (iconTexture != null)
                 {
-                    Vector2 imagePosition = Position - iconPosition - new Vector2(iconTexture.Width, iconTexture.Height) / 2f;
+                    Vector2 imagePosition = Position - iconPosition;
                     Vector2 myPosition = iconPosition + imagePosition;
 
                     MainGame.spriteBatch.Draw(

@@ -63,7 +63,7 @@ namespace Daldetia.Classes.Objects.Towers
         }
 
         public override float GetLevelUpSpeed (int level) {
-            return ATACK_SLEEP + ATACK_SLEEP * MainGame.gameStatusStorage.gameStatus.SpeedPercent_BomberTower / 100;
+            return ATACK_SLEEP - ATACK_SLEEP * MainGame.gameStatusStorage.gameStatus.SpeedPercent_BomberTower / 100;
         }
     }
 }

@@ -133,8 +133,8 @@ namespace Daldetia.Managers.Screen
 				{
 					screen.PrevSceen = activeScreen;
 				}
-				screen.Initialize();
 				ActiveScreenRemove();
+				screen.Initialize();
 				activeScreen = screen;
 			}
 		}

@@ -237,8 +237,6 @@ namespace Daldetia.Classes.Objects.Base
             {
                 PathPoint endPoint = MainGame.world.pathManager.Path[pathPointID];
 
-                distance += Vector2.Distance(endPoint.Position, this.Position);
-
                 while (endPoint.NextPointIds != null
                     && endPoint.NextPointIds.Length > 0
                     && endPoint.Tower != Classes.Enums.TowerTypes.main)
@@ -261,7 +259,7 @@ namespace Daldetia.Classes.Objects.Base
                 distanceCashe = distance;
             }
 
-            return distanceCashe;
+            return distanceCashe + Vector2.Distance(MainGame.world.pathManager.Path[pathPointID].Position, this.Position);
 
         }
 

@@ -128,7 +128,7 @@ namespace Daldetia.Classes.Objects.Towers
         /// <param name="level">текущий уровень</param>
         public override float GetLevelUpSpeed(int level)
         {
-            return ATACK_SLEEP + ATACK_SLEEP * MainGame.gameStatusStorage.gameStatus.SpeedPercent_WarriorTower / 100f;
+            return ATACK_SLEEP - ATACK_SLEEP * MainGame.gameStatusStorage.gameStatus.SpeedPercent_WarriorTower / 100f;
         }
 
         #endregion

@@ -129,7 +129,7 @@ namespace Daldetia.Classes.Objects.Towers
         /// <param name="level">текущий уровень</param>
         public override float GetLevelUpSpeed(int level)
         {
-            return ATACK_SLEEP + ATACK_SLEEP * MainGame.gameStatusStorage.gameStatus.SpeedPercent_WizardTower / 100f;
+            return ATACK_SLEEP - ATACK_SLEEP * MainGame.gameStatusStorage.gameStatus.SpeedPercent_WizardTower / 100f;
         }
 
         #endregion

@@ -65,6 +65,10 @@ namespace Daldetia.Storage
         void LoadFromDevice(IAsyncResult result)
         {
             device = StorageDevice.EndShowSelector(result);
+            if (device == null)
+            {
+                return;
+            }
             IAsyncResult aSyncResult = device.BeginOpenContainer(containerName, null, null);
 
             result.AsyncWaitHandle.WaitOne();
