@@ -245,7 +245,7 @@ namespace Daldetia.Classes
                     this.weather = new Snow();
                     break;
                 case WeatherTypes.cinder:
-                    this.weather = new Daldetia.Classes.Weathers.Сinder();
+                    this.weather = new Daldetia.Classes.Weathers.Cinder();
                     break;
                 default:
                     this.weather = new Daldetia.Classes.Weathers.Dust();

@@ -34,7 +34,7 @@ namespace Daldetia.Classes.Objects.General
                 MainGame.audioManager.PlayMusic("defeat", false);
             }
 
-            weather = new Сinder();
+            weather = new Cinder();
             bgStar = new Star(MainGame.ScreenOrigin, new Vector2(8));
             jumpffect = new JumpScaleEffect(bgSprite.Scale, bgSprite.Scale + new Vector2(0.02f));
 

@@ -6,7 +6,7 @@ namespace Daldetia.Classes.Weathers
     using System;
     using System.Collections.Generic;
 
-    public class Сinder : Weather
+    public class Cinder : Weather
     {
         private List<EffectParticle> dustParticles;
         public int particles = 150;
@@ -16,7 +16,7 @@ namespace Daldetia.Classes.Weathers
 
         Random random = new Random();
 
-        public Сinder()
+        public Cinder()
         {
             this.dustParticles = new List<EffectParticle>();
             for (int i = 0; i < particles; i++)
