@@ -40,18 +40,18 @@ public class Debug
 
         if(visible)
         {
-            var cs = Daldetia.MainGame.screenManager.GetCurrentScreen ();
-            if (cs != null) {
+            var screen = Daldetia.MainGame.screenManager.GetCurrentScreen ();
+            if (screen != null) {
 
-                currentScreen = cs.Name;
-                if (cs.PrevSceen != null)
-                    previousScreen = cs.PrevSceen.Name;
+                currentScreen = screen.Name;
+                if (screen.PrevSceen != null)
+                    previousScreen = screen.PrevSceen.Name;
 
             }
-            var d = DateTime.Now - framesTime;
+            var elapsed = DateTime.Now - framesTime;
 
 
-            if(d.Seconds >= 1)
+            if(elapsed.Seconds >= 1)
             {
                 framesTime = DateTime.Now;
                 framesCount = frames;

@@ -97,17 +97,17 @@ public static class SpriteBatchExtension
                     string line = "";
 
                     // got word by word
-                    foreach (string l in words)
+                    foreach (string word in words)
                     {
                         // will fit in rectangle?
-                        if (font.MeasureString(line + " " + l).X > rectangle.Width)
+                        if (font.MeasureString(line + " " + word).X > rectangle.Width)
                         {
                             lines.Add(line);
                             line = "";
                         }
 
                         // add word to line
-                        line = line + " " + l;
+                        line = line + " " + word;
                     }
 
                     if (!string.IsNullOrEmpty(line))
@@ -148,17 +148,17 @@ public static class SpriteBatchExtension
 
     public static void DrawTextLine(this SpriteBatch spriteBatch, SpriteFont font, string text, Color backColor, Color frontColor, Vector2 scale, float rotation, Vector2 position, Vector2 origin, TextStyle textStyle = TextStyle.Bordered)
     {
-        var o = 3;
+        var borderOffset = 3;
         switch (textStyle)
         {
             case TextStyle.BulgedIn:
                 spriteBatch.DrawString(font, text, position + new Vector2(2, 2), backColor, rotation, origin, scale, SpriteEffects.None, 1);
                 break;
             case TextStyle.Bordered:
-                spriteBatch.DrawString(font, text, position + new Vector2(o * scale.X, o * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
-                spriteBatch.DrawString(font, text, position + new Vector2(-o * scale.X, -o * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
-                spriteBatch.DrawString(font, text, position + new Vector2(-o * scale.X, o * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
-                spriteBatch.DrawString(font, text, position + new Vector2(o * scale.X, -o * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, text, position + new Vector2(borderOffset * scale.X, borderOffset * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, text, position + new Vector2(-borderOffset * scale.X, -borderOffset * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, text, position + new Vector2(-borderOffset * scale.X, borderOffset * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
+                spriteBatch.DrawString(font, text, position + new Vector2(borderOffset * scale.X, -borderOffset * scale.Y), backColor, rotation, origin, scale, SpriteEffects.None, 1);
                 break;
             default:
                 break;
@@ -232,7 +232,7 @@ public static class SpriteBatchExtension
 public static class SpriteExtension
 {
     public static bool catchFocus;
-    public static Sprite f;
+    public static Sprite focusedSprite;
     public static bool Focused(this Sprite sprite)
     {
         bool ret = false;
@@ -243,14 +243,14 @@ public static class SpriteExtension
         {
             if (mouseDown)
             {
-                if (f == sprite)
+                if (focusedSprite == sprite)
                     ret = true;
             }
             else
             {
                 catchFocus = true;
                 ret = true;
-                f = sprite;
+                focusedSprite = sprite;
             }
         }
 

@@ -22,9 +22,9 @@ namespace Daldetia
         {
             base.OnCreate(bundle);
 
-            var g = new MainGame();
-            SetContentView((View) g.Services.GetService (typeof(View)));
-            g.Run();
+            var game = new MainGame();
+            SetContentView((View) game.Services.GetService (typeof(View)));
+            game.Run();
         }
     }
 }

@@ -110,14 +110,11 @@ namespace Daldetia
             fullScreenRectangle = new Rectangle((int)(-mouseXOffset), (int)(-mouseYOffset), (int)(NativeResolution.X + mouseXOffset * 2), (int)(NativeResolution.Y + mouseYOffset * 2));
 
 
-            Matrix rescaleMatrix = 
+            matrix = 
                 Matrix.CreateTranslation(-new Vector3(ScreenOrigin, 0))*
                 Matrix.CreateScale(scale.X, scale.Y, 1)*
                 Matrix.CreateRotationZ(0) *
                 Matrix.CreateTranslation(new Vector3(graphics.PreferredBackBufferWidth / 2, graphics.PreferredBackBufferHeight / 2, 0));
-            
-
-            matrix = rescaleMatrix;
 
 			gameStatusStorage = new GameStatusStorage ();
 			gameStatusStorage.Load ();
@@ -218,21 +215,21 @@ namespace Daldetia
             {
                 foreach (Level level in levelManager.levels.Levels)
                 {
-                    Storage.LevelStatus ls = null;
+                    Storage.LevelStatus savedStatus = null;
                     foreach (Storage.LevelStatus levelStatus in gameStatusStorage.gameStatus.LevelStatuses)
                     {
                         if (levelStatus.ID == level.ID)
                         {
-                            ls = levelStatus;
+                            savedStatus = levelStatus;
                             break;
                         }
                     }
-                    if (ls != null)
+                    if (savedStatus != null)
                     {
-                        level.EasyStars = ls.EasyStars;
-                        level.NormalStars = ls.NormalStars;
-                        level.HardStars = ls.HardStars;
-                        level.SurvivalStars = ls.SurvivalStars;
+                        level.EasyStars = savedStatus.EasyStars;
+                        level.NormalStars = savedStatus.NormalStars;
+                        level.HardStars = savedStatus.HardStars;
+                        level.SurvivalStars = savedStatus.SurvivalStars;
                     }
                     else
                     {

@@ -521,8 +521,7 @@ namespace Daldetia.Classes
 
             allObjects.Sort((Shape a, Shape b) =>
             {
-                var s1 = b.Position.Y;
-                return s1.CompareTo(a.Position.Y);
+                return b.Position.Y.CompareTo(a.Position.Y);
             });
 
             this.towerMenu.Update(gameTime);

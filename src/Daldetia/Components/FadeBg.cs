@@ -7,9 +7,9 @@ namespace Daldetia.Components
   {
       private Texture2D fadeBg;
 
-      private int xFbg;
+      private int tileCountX;
 
-      private int yFbg;
+      private int tileCountY;
 
       #region Initialize
 
@@ -17,9 +17,9 @@ namespace Daldetia.Components
       {
           fadeBg = MainGame.content.Load<Texture2D>(@"Textures\General\fadebg");
 
-          this.xFbg = MainGame.fullScreenRectangle.Width / this.fadeBg.Width + 1;
+          this.tileCountX = MainGame.fullScreenRectangle.Width / this.fadeBg.Width + 1;
 
-          this.yFbg = MainGame.fullScreenRectangle.Height / this.fadeBg.Height + 1;
+          this.tileCountY = MainGame.fullScreenRectangle.Height / this.fadeBg.Height + 1;
       }
 
       #endregion

@@ -40,8 +40,8 @@ namespace Daldetia
 
             if (this.Focused() && MainGame.inputManager.MouseButtonIsDown(MouseButtons.Left))
             {
-                float temp = (pos.X ) - (Position.X - (Origin.X)) +MainGame.mouseOffset.X;
-                newposVol = Math.Max(0,Math.Min(6, 6 - (int)(Math.Round(temp / lSection))));
+                float pointerOffset = (pos.X ) - (Position.X - (Origin.X)) +MainGame.mouseOffset.X;
+                newposVol = Math.Max(0,Math.Min(6, 6 - (int)(Math.Round(pointerOffset / lSection))));
 
             }
             if (newposVol != posVolume)

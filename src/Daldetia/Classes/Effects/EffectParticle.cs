@@ -6,10 +6,10 @@ namespace Daldetia.Classes.Effects
 {
     public class EffectParticle : Sprite
     {
-        public float a0 = 0f;
+        public float swayAngle = 0f;
         public float acceleration = 1f;
         public Vector2 speed = Vector2.One;
-        public float a0Increment = 1f;
+        public float swayAngleIncrement = 1f;
         public float alpha = 1f;
         public float alphaIncrement = 0.01f;
         public float rotationIncrement = 0.01f;

@@ -8,7 +8,7 @@ namespace Daldetia.Classes.Weathers
 
     public class Cinder : Weather
     {
-        private List<EffectParticle> dustParticles;
+        private List<EffectParticle> cinderParticles;
         public int particles = 150;
 
         public Vector2 speed = new Vector2(-0.2f, 0.8f);
@@ -18,10 +18,10 @@ namespace Daldetia.Classes.Weathers
 
         public Cinder()
         {
-            this.dustParticles = new List<EffectParticle>();
+            this.cinderParticles = new List<EffectParticle>();
             for (int i = 0; i < particles; i++)
             {
-                this.dustParticles.Add(GetNewPosition(new EffectParticle(
+                this.cinderParticles.Add(GetNewPosition(new EffectParticle(
                     MainGame.content.Load<Texture2D>(@"Textures\General\particles_cinder")), true));
             }
         }
@@ -29,16 +29,15 @@ namespace Daldetia.Classes.Weathers
         public EffectParticle GetNewPosition(EffectParticle particle, bool isStart = false)
         {
             var randomY = isStart == true ? random.Next(-(int)MainGame.NativeResolution.Y, (int)MainGame.NativeResolution.Y) : random.Next(-(int)MainGame.NativeResolution.Y, 0);
-            particle.Position = new Vector2(random.Next((int)0, (int)(MainGame.NativeResolution.X * 2)), randomY);
+            particle.Position = new Vector2(random.Next(0, (int)(MainGame.NativeResolution.X * 2)), randomY);
 
-            var acc = random.Next(2, 5);
-            particle.acceleration = acc;
+            particle.acceleration = random.Next(2, 5);
 
             particle.speed = this.speed + new Vector2(0, (float)-1 / random.Next(2, 5));
 
             particle.Scale = new Vector2((float)2 / random.Next(7, 12));
 
-            particle.a0Increment = (float)5 / random.Next(1, 10);
+            particle.swayAngleIncrement = (float)5 / random.Next(1, 10);
             particle.alphaIncrement = (float)1 / random.Next(5, 50);
             particle.alpha = 1f / random.Next(1, 10);
             particle.rotationIncrement = (float)1 / random.Next(20, 50) * (random.Next(-1, 1) == 0 ? 1 : -1);
@@ -49,47 +48,46 @@ namespace Daldetia.Classes.Weathers
 
         public override void Update(GameTime gameTime)
         {
-            for (int i = 0; i < dustParticles.Count; i++)
+            for (int i = 0; i < cinderParticles.Count; i++)
             {
-                dustParticles[i].Position += dustParticles[i].speed * dustParticles[i].acceleration;
+                cinderParticles[i].Position += cinderParticles[i].speed * cinderParticles[i].acceleration;
 
-                dustParticles[i].a0 += dustParticles[i].a0Increment;
+                cinderParticles[i].swayAngle += cinderParticles[i].swayAngleIncrement;
 
-                double angleRad = dustParticles[i].a0 * Math.PI / 180;
+                double angleRad = cinderParticles[i].swayAngle * Math.PI / 180;
 
-                double yOffset = 1 * Math.Sin(angleRad);
+                double xOffset = 1 * Math.Sin(angleRad);
 
-                Vector2 offsetVelocity = new Vector2((float)yOffset, 0);
-                dustParticles[i].Position += offsetVelocity;
+                Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
+                cinderParticles[i].Position += offsetVelocity;
 
                 float rotationAmount = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-                dustParticles[i].Rotation += rotationAmount + dustParticles[i].rotationIncrement;
+                cinderParticles[i].Rotation += rotationAmount + cinderParticles[i].rotationIncrement;
 
-                float circle = MathHelper.TwoPi;
-                dustParticles[i].Rotation = dustParticles[i].Rotation % circle;
+                cinderParticles[i].Rotation = cinderParticles[i].Rotation % MathHelper.TwoPi;
 
-                if (dustParticles[i].Position.Y > MainGame.fullScreenRectangle.Height ||
-                    dustParticles[i].Position.X < MainGame.fullScreenRectangle.X - 100)
+                if (cinderParticles[i].Position.Y > MainGame.fullScreenRectangle.Height ||
+                    cinderParticles[i].Position.X < MainGame.fullScreenRectangle.X - 100)
                 {
 
-                    GetNewPosition(dustParticles[i], false);
+                    GetNewPosition(cinderParticles[i], false);
                 }
             }
         }
 
         public override void Draw(GameTime gameTime)
         {
-            for (int i = 0; i < dustParticles.Count; i++)
+            for (int i = 0; i < cinderParticles.Count; i++)
             {
                 MainGame.spriteBatch.Draw(
-                    dustParticles[i].Texture,
-                    dustParticles[i].Position,
-                    dustParticles[i].SourceRectangle,
-                    dustParticles[i].color * dustParticles[i].alpha,
-                    dustParticles[i].Rotation,
+                    cinderParticles[i].Texture,
+                    cinderParticles[i].Position,
+                    cinderParticles[i].SourceRectangle,
+                    cinderParticles[i].color * cinderParticles[i].alpha,
+                    cinderParticles[i].Rotation,
                     Vector2.Zero,
-                    dustParticles[i].Scale.X,
+                    cinderParticles[i].Scale.X,
                     SpriteEffects.None,
                     0);
             }

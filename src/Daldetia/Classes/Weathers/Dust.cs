@@ -31,15 +31,14 @@ namespace Daldetia.Classes.Weathers
             var randomX = isStart ? random.Next(MainGame.fullScreenRectangle.X, MainGame.fullScreenRectangle.Width) : MainGame.fullScreenRectangle.Width;
             particle.Position = new Vector2(randomX, randomY);
 
-            var acc = random.Next(1, 2);
-            particle.acceleration = acc;
+            particle.acceleration = random.Next(1, 2);
             
             particle.speed = this.speed + new Vector2(0, (float)-1/random.Next(2,3));
 
             particle.Scale = new Vector2(0.2f);
 
-            particle.a0Increment = (float) 3 / random.Next(1, 10);
-            particle.alphaIncrement = (float)-0.1f / random.Next(10, 50);            
+            particle.swayAngleIncrement = (float) 3 / random.Next(1, 10);
+            particle.alphaIncrement = -0.1f / random.Next(10, 50);            
 
             particle.Scale = new Vector2((float)0.5 / random.Next(2, 5));
             particle.alpha = 1f / random.Next(1, 10);
@@ -56,13 +55,13 @@ namespace Daldetia.Classes.Weathers
                 dustParticles[i].Position += dustParticles[i].speed * dustParticles[i].acceleration;
 
 
-                dustParticles[i].a0 += dustParticles[i].a0Increment;   
+                dustParticles[i].swayAngle += dustParticles[i].swayAngleIncrement;   
 
-                double angleRad = dustParticles[i].a0 * Math.PI / 180;  
+                double angleRad = dustParticles[i].swayAngle * Math.PI / 180;  
 
-                double yOffset = 1 * Math.Sin(angleRad);
+                double xOffset = 1 * Math.Sin(angleRad);
 
-                Vector2 offsetVelocity = new Vector2((float)yOffset, 0);
+                Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
                 dustParticles[i].Position += offsetVelocity;
 
 

@@ -8,7 +8,7 @@ namespace Daldetia.Classes.Weathers
 
     public class Leafs : Weather
     {
-        private List<EffectParticle> dustParticles;
+        private List<EffectParticle> leafParticles;
         public int particles = 50;
 
         public Vector2 speed = new Vector2(-0.6f, 0.6f);
@@ -18,10 +18,10 @@ namespace Daldetia.Classes.Weathers
 
         public Leafs()
         {
-            this.dustParticles = new List<EffectParticle>();
+            this.leafParticles = new List<EffectParticle>();
             for (int i = 0; i < particles; i++)
             {
-                this.dustParticles.Add(GetNewPosition(
+                this.leafParticles.Add(GetNewPosition(
                     new EffectParticle(MainGame.content.Load<Texture2D>(MainGame.rnd.Next(0,2) == 1 ? @"Textures\General\particles_leaf" : @"Textures\General\particles_leaf2")), true));
             }
         }
@@ -29,16 +29,15 @@ namespace Daldetia.Classes.Weathers
         public EffectParticle GetNewPosition(EffectParticle particle, bool isStart = false)
         {
             var randomY = isStart == true ? random.Next(-(int)MainGame.NativeResolution.Y, (int)MainGame.NativeResolution.Y) : random.Next(-(int)MainGame.NativeResolution.Y, 0);
-            particle.Position = new Vector2(random.Next((int)0, (int)(MainGame.NativeResolution.X * 2)), randomY);
+            particle.Position = new Vector2(random.Next(0, (int)(MainGame.NativeResolution.X * 2)), randomY);
 
-            var acc = random.Next(2, 5);
-            particle.acceleration = acc;
+            particle.acceleration = random.Next(2, 5);
 
             particle.speed = this.speed + new Vector2(0, (float)-1 / random.Next(2, 5));
 
             particle.Scale = new Vector2(1/(float)random.Next(8, 14));
 
-            particle.a0Increment = (float)5 / random.Next(1, 10);
+            particle.swayAngleIncrement = (float)5 / random.Next(1, 10);
             particle.alphaIncrement = (float)1 / random.Next(5, 50);
             particle.alpha = 1f / random.Next(1, 2);
             particle.rotationIncrement = (float)1 / random.Next(20, 50) * (random.Next(-1,1) == 0 ? 1 : -1);
@@ -49,47 +48,46 @@ namespace Daldetia.Classes.Weathers
 
         public override void Update(GameTime gameTime)
         {
-            for (int i = 0; i < dustParticles.Count; i++)
+            for (int i = 0; i < leafParticles.Count; i++)
             {
-                dustParticles[i].Position += dustParticles[i].speed * dustParticles[i].acceleration;
+                leafParticles[i].Position += leafParticles[i].speed * leafParticles[i].acceleration;
 
-                dustParticles[i].a0 += dustParticles[i].a0Increment;
+                leafParticles[i].swayAngle += leafParticles[i].swayAngleIncrement;
 
-                double angleRad = dustParticles[i].a0 * Math.PI / 180;
+                double angleRad = leafParticles[i].swayAngle * Math.PI / 180;
 
-                double yOffset = 1 * Math.Sin(angleRad);
+                double xOffset = 1 * Math.Sin(angleRad);
 
-                Vector2 offsetVelocity = new Vector2((float)yOffset, 0);
-                dustParticles[i].Position += offsetVelocity;
+                Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
+                leafParticles[i].Position += offsetVelocity;
 
                 float rotationAmount = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-                dustParticles[i].Rotation += rotationAmount + dustParticles[i].rotationIncrement;
+                leafParticles[i].Rotation += rotationAmount + leafParticles[i].rotationIncrement;
 
-                float circle = MathHelper.TwoPi; 
-                dustParticles[i].Rotation = dustParticles[i].Rotation % circle;
+                leafParticles[i].Rotation = leafParticles[i].Rotation % MathHelper.TwoPi;
 
-                if (dustParticles[i].Position.Y > MainGame.fullScreenRectangle.Height ||
-                    dustParticles[i].Position.X < MainGame.fullScreenRectangle.X - 100)
+                if (leafParticles[i].Position.Y > MainGame.fullScreenRectangle.Height ||
+                    leafParticles[i].Position.X < MainGame.fullScreenRectangle.X - 100)
                 {
 
-                    GetNewPosition(dustParticles[i], false);
+                    GetNewPosition(leafParticles[i], false);
                 }
             }
         }
 
         public override void Draw(GameTime gameTime)
         {
-            for (int i = 0; i < dustParticles.Count; i++)
+            for (int i = 0; i < leafParticles.Count; i++)
             {
                 MainGame.spriteBatch.Draw(
-                    dustParticles[i].Texture,
-                    dustParticles[i].Position,
-                    dustParticles[i].SourceRectangle,
-                    dustParticles[i].color * dustParticles[i].alpha,
-                    dustParticles[i].Rotation,
+                    leafParticles[i].Texture,
+                    leafParticles[i].Position,
+                    leafParticles[i].SourceRectangle,
+                    leafParticles[i].color * leafParticles[i].alpha,
+                    leafParticles[i].Rotation,
                     Vector2.Zero,
-                    dustParticles[i].Scale.X,
+                    leafParticles[i].Scale.X,
                     SpriteEffects.None,
                     0);
             }

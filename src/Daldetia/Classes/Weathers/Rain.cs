@@ -28,10 +28,9 @@ namespace Daldetia.Classes.Weathers
         public EffectParticle GetNewPosition(EffectParticle particle, bool isStart = false)
         {
             var randomY = isStart == true ? random.Next(-(int)MainGame.NativeResolution.Y, (int)MainGame.NativeResolution.Y) : random.Next(-(int)MainGame.NativeResolution.Y, 0);
-            particle.Position = new Vector2(random.Next((int)0, (int)(MainGame.NativeResolution.X + MainGame.NativeResolution.X/ 2)), randomY);
+            particle.Position = new Vector2(random.Next(0, (int)(MainGame.NativeResolution.X + MainGame.NativeResolution.X/ 2)), randomY);
 
-            var acc = random.Next(4, 7);
-            particle.acceleration = acc;
+            particle.acceleration = random.Next(4, 7);
 
             particle.speed = this.speed + new Vector2((float)1.5/random.Next(2, 5), 0);
 

@@ -30,13 +30,12 @@ namespace Daldetia.Classes.Weathers
             var randomY = isStart == true ? random.Next(-MainGame.fullScreenRectangle.Height, MainGame.fullScreenRectangle.Height) : random.Next(-MainGame.fullScreenRectangle.Height, 0);
             particle.Position = new Vector2(random.Next(MainGame.fullScreenRectangle.X - 100, MainGame.fullScreenRectangle.Width + MainGame.fullScreenRectangle.X + 100), randomY);
 
-            var acc = random.Next(2, 5);
-            particle.acceleration = acc;
+            particle.acceleration = random.Next(2, 5);
             
             particle.speed = this.speed + new Vector2(0, (float)-1/random.Next(2,3));
 
             particle.Scale = new Vector2((float)5 / random.Next(1, 5));
-            particle.a0Increment = (float)3 / random.Next(1, 10);            
+            particle.swayAngleIncrement = (float)3 / random.Next(1, 10);            
 
             return particle;
         }
@@ -49,13 +48,13 @@ namespace Daldetia.Classes.Weathers
                 snowParticles[i].Position += snowParticles[i].speed * snowParticles[i].acceleration;
 
 
-                snowParticles[i].a0 += snowParticles[i].a0Increment;
+                snowParticles[i].swayAngle += snowParticles[i].swayAngleIncrement;
 
-                double angleRad = snowParticles[i].a0 * Math.PI / 180;
+                double angleRad = snowParticles[i].swayAngle * Math.PI / 180;
 
-                double yOffset = 1 * Math.Sin(angleRad);
+                double xOffset = 1 * Math.Sin(angleRad);
 
-                Vector2 offsetVelocity = new Vector2((float)yOffset, 0);
+                Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
                 snowParticles[i].Position += offsetVelocity;
 
 

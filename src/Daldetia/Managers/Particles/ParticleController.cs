@@ -69,14 +69,14 @@ namespace Daldetia.Managers.Particles
 
 		public void Update(GameTime gameTime)
 		{
-			for (int particle = 0; particle < particles.Count; particle++)
+			for (int i = 0; i < particles.Count; i++)
 			{
-				particles[particle].Update();
-				if (particles[particle].Size <= 0 ||particles[particle].TTL <= 0)
+				particles[i].Update();
+				if (particles[i].Size <= 0 ||particles[i].TTL <= 0)
 
 				{
-					particles.RemoveAt(particle);
-					particle--;
+					particles.RemoveAt(i);
+					i--;
 				}
 			}
 		}

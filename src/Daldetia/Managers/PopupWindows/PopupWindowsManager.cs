@@ -20,7 +20,7 @@ namespace Daldetia.Managers.PopupWindows
 		{
 			if (!popups.ContainsKey(typeof(T)))
 			{
-				popups.Add(typeof(T), popup as Popup);
+				popups.Add(typeof(T), popup);
 			}
 		}
 

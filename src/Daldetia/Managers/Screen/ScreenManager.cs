@@ -20,7 +20,7 @@ namespace Daldetia.Managers.Screen
 		private int direction = 1;
 		private Boolean schowSetScreenEnable = true;
 		private float centerSetScreen, hideSetScreen;
-		private Screen ns;
+		private Screen nextScreen;
 		private int offset;
 		private double sleep;
 		private Boolean changeScreen;
@@ -120,7 +120,7 @@ namespace Daldetia.Managers.Screen
 			{				
 				if (schowSetScreenEnable && activeScreen != null && screen.ShowSetScreen)
 				{
-					ns = screen;
+					nextScreen = screen;
 					showSetScreen = true;
 					offset = (int)hideSetScreen;
 					direction = 1;
@@ -153,21 +153,21 @@ namespace Daldetia.Managers.Screen
 				{
 					direction = -1;
 					ActiveScreenRemove();
-					if (ns.PrevSceen == null)
+					if (nextScreen.PrevSceen == null)
 					{
-						ns.PrevSceen = activeScreen;
+						nextScreen.PrevSceen = activeScreen;
 					}
-					ns.Initialize();
-					ns.Update(gameTime);
-					activeScreen = ns;
+					nextScreen.Initialize();
+					nextScreen.Update(gameTime);
+					activeScreen = nextScreen;
 					delta = 0;
 					changeScreen = false;
 					sleep = 1000;
 				}
 				else
 				{
-					var offsetTrait = (int)(increment * direction * (float)(delta * 100f));
-					var newOffset = offset - offsetTrait;
+					var offsetStep = (int)(increment * direction * (delta * 100f));
+					var newOffset = offset - offsetStep;
 					Boolean isLeftLess = newOffset < centerSetScreen;
 					Boolean isRightLess = newOffset > hideSetScreen;
 					if (isLeftLess)

@@ -81,7 +81,7 @@ namespace Daldetia.Classes.Objects.Spells
                 switch (spellType) {
                 case SpellTypes.Ice: count = 5; break;
                 case SpellTypes.Fire: count = 5; break;
-                case SpellTypes.Arrow: count = PRICE; break;
+                case SpellTypes.Arrow: count = 50; break;
                 }
 
                 for (var i = 0; i < count; i++)

@@ -28,7 +28,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         {
             Damage = 5.0f;
             BackPrice = MONEY;
-            Lives = 600;
+            Lives = LIVES;
             Acceleration = 0.6f;
 
             ArrowDefensePercent = 20;

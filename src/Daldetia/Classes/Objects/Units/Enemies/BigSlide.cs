@@ -27,7 +27,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\bigSlide"), 4)
         {
             Damage = 5.0f;
-            Lives = 1300;
+            Lives = LIVES;
             BackPrice = MONEY;
             Acceleration = 0.3f;
             timeForFrame = 0.2f;

@@ -27,7 +27,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public BossDaemon(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\bossDaemon"), 6)
         {
-            Lives = 4000;
+            Lives = LIVES;
             Acceleration = 0.3f;
             timeForFrame = 0.1f;
             BackPrice = MONEY;

@@ -25,7 +25,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public BossKong(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\bossKong"), 6)
         {
-            Lives = 3000;
+            Lives = LIVES;
             Acceleration = 0.4f;
             timeForFrame = 0.1f;
             BackPrice = MONEY;

@@ -25,7 +25,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public BossSkeleton(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\bossSkeleton"), 6)
         {
-            Lives = 3000;
+            Lives = LIVES;
             Acceleration = 0.5f;
             BackPrice = MONEY;
             Damage = 100;

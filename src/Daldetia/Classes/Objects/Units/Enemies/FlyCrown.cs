@@ -19,7 +19,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public FlyCrown(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\flyCrown"), 4)
         {
-            Lives = 250;
+            Lives = LIVES;
             Acceleration = 1.0f;
             BackPrice = MONEY;
             Damage = 2.0f;

@@ -19,7 +19,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public FlyFireSkull(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\flyFireskull"), 4)
         {
-            Lives = 200;
+            Lives = LIVES;
             Acceleration = 1.0f;
             BackPrice = MONEY;
             Damage = 1.0f;

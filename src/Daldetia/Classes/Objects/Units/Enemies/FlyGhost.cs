@@ -19,7 +19,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public FlyGhost(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\flyGhost"), 4)
         {
-            Lives = 200;
+            Lives = LIVES;
             Acceleration = 0.5f;
             BackPrice = MONEY;
             Damage = 1.0f;

@@ -20,7 +20,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public FlyVoron(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\flyVoron"), 4)
         {
-            Lives = 100;
+            Lives = LIVES;
             Acceleration = 0.5f;
             BackPrice = MONEY;
             Damage = 1.0f;

@@ -20,7 +20,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         {
             Damage = 2.0f;
             BackPrice = MONEY;
-            Lives = 150;
+            Lives = LIVES;
             Acceleration = 0.5f;
 
             ArrowDefensePercent = 10;

@@ -21,7 +21,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         {
             Damage = 2.0f;
             BackPrice = MONEY;
-            Lives = 240;
+            Lives = LIVES;
             Acceleration = 1.0f;
 
             ArrowDefensePercent = 10;

@@ -19,7 +19,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public MediumIcedaemon(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\mediumIcedaemon"), 4)
         {
-            Lives = 300;
+            Lives = LIVES;
             Acceleration = 0.35f;
             BackPrice = MONEY;
             Damage = 2.0f;

@@ -20,7 +20,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\mediumRat"), 4)
         {
             Damage = 2.0f;
-            Lives = 300;
+            Lives = LIVES;
             BackPrice = MONEY;
             Acceleration = 0.5f;
 

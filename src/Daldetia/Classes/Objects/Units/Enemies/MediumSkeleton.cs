@@ -19,7 +19,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         public MediumSkeleton(Microsoft.Xna.Framework.Content.ContentManager content)
             : base(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>(@"Textures\Game\Units\mediumSkeleton"), 4)
         {
-            Lives = 260;
+            Lives = LIVES;
             Acceleration = 0.8f;
             BackPrice = MONEY;
             Damage = 2.0f;

@@ -27,7 +27,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
         {
             Damage = 1.0f;
             BackPrice = MONEY;
-            Lives = 30;
+            Lives = LIVES;
             Acceleration = 1.25f;
             timeForFrame = 0.09f;
 
