@@ -66,24 +66,24 @@ namespace Daldetia.Managers
 			}
 			for (int w = 0; w < totalWaves; w++)
 			{
-				int cp = Math.Min(enemyPoints.Count, Math.Max(1, (w + 1) / 3));
+				int activePointCount = Math.Min(enemyPoints.Count, Math.Max(1, (w + 1) / 3));
 
 
 
-				List<PathPoint> actions = new List<PathPoint>();
-				while (actions.Count < cp)
+				List<PathPoint> activePoints = new List<PathPoint>();
+				while (activePoints.Count < activePointCount)
 				{
 					PathPoint randomPoint = enemyPoints[MainGame.rnd.Next(0, enemyPoints.Count)];
-					if (!actions.Contains(randomPoint))
-						actions.Add(randomPoint);
+					if (!activePoints.Contains(randomPoint))
+						activePoints.Add(randomPoint);
 				}
 
 				for (int p = 0; p < enemyPoints.Count; p++)
 				{
 					PathPoint pnt = enemyPoints[p];
-					if (actions.Contains(pnt))
+					if (activePoints.Contains(pnt))
 					{
-						pnt.Waves.Add(GetWave(w + 1, actions.Count));
+						pnt.Waves.Add(GetWave(w + 1, activePoints.Count));
 					}
 					else
 						pnt.Waves.Add(new Wave() { WaveItems = new WaveItem[] { } });

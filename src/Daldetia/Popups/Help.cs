@@ -422,15 +422,15 @@ namespace Daldetia.Popups
 		/// <param name="btn">The button to make activate.</param>
 		private void MakeActive(Button btn)
 		{
-			foreach (var i in this.buttons)
+			foreach (var button in this.buttons)
 			{
-				if (btn != i)
+				if (btn != button)
 				{
-					i.isActive = false;
+					button.isActive = false;
 				}
 				else
 				{
-					i.isActive = true;
+					button.isActive = true;
 				}
 			}
 		}

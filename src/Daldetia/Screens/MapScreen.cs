@@ -169,10 +169,10 @@ namespace Daldetia.Screens
                 levels = new List<MapLevel>();
             }
 
-            var levelTexture = new MapLevel(level, _default, _focused,
+            var mapLevel = new MapLevel(level, _default, _focused,
                 content.Load<Texture2D>(@"Textures\Map\levelShadow"), new Vector2(1.7f));
 
-            levels.Add(levelTexture);
+            levels.Add(mapLevel);
         }
 
         void BackClick()
@@ -238,13 +238,13 @@ namespace Daldetia.Screens
             }
             else if(SpriteExtension.Focused(tempbg) && MainGame.inputManager.MouseButtonIsDown(MouseButtons.Left))
             {
-                Vector2 btn = MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left);
+                Vector2 dragStartPoint = MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left);
 
                 if (tempMapPosition == Vector2.Zero)
                 {
                     tempMapPosition = tempbg.Position;
                 }
-                tempbg.Position = tempMapPosition + MainGame.inputManager.GetPointToScreen() - btn;
+                tempbg.Position = tempMapPosition + MainGame.inputManager.GetPointToScreen() - dragStartPoint;
                 CheckMapPosition();
             }
             else

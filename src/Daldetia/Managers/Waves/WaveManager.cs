@@ -35,13 +35,13 @@ namespace Daldetia.Managers.Waves
 
 		private Level level;
 
-		double wavePause = 10000;
+		double wavePause = wavePauseConst;
 		bool next = false;
 		public void Initialize(Level _level)
 		{
 			level = _level;
-			WaveGenerator wave = new WaveGenerator(enemyPoints, level);
-			TotalWaves = wave.totalWaves;
+			WaveGenerator waveGenerator = new WaveGenerator(enemyPoints, level);
+			TotalWaves = waveGenerator.totalWaves;
 			IsWavesFinish = false;
 			wavePathManager = new WavePathManager(enemyPoints);
 		}
@@ -79,14 +79,14 @@ namespace Daldetia.Managers.Waves
 					Wave newWave = new Wave();
 					newWave.point = enemyPoints[i];
 					List<WaveItem> items = new List<WaveItem>();
-					for (int item = 0; item < wave.WaveItems.Length; item++)
+					for (int itemIndex = 0; itemIndex < wave.WaveItems.Length; itemIndex++)
 					{
 						items.Add(new WaveItem()
 						{
-							Count = wave.WaveItems[item].Count,
-							UnitType = wave.WaveItems[item].UnitType,
-							StartSleep = wave.WaveItems[item].StartSleep,
-							CurrentSleep = wave.WaveItems[item].CurrentSleep,
+							Count = wave.WaveItems[itemIndex].Count,
+							UnitType = wave.WaveItems[itemIndex].UnitType,
+							StartSleep = wave.WaveItems[itemIndex].StartSleep,
+							CurrentSleep = wave.WaveItems[itemIndex].CurrentSleep,
 						});
 					}
 					newWave.WaveItems = items.ToArray();
@@ -130,7 +130,7 @@ namespace Daldetia.Managers.Waves
 				wavePathManager.ShowPath(CurrentWave);
 				if (wavePause <= 0)
 				{
-					wavePause = 10000;
+					wavePause = wavePauseConst;
 					StartNextWave(gameTime);
 				}
 				
@@ -329,16 +329,16 @@ namespace Daldetia.Managers.Waves
 			switch (GameScreen.gameDifficulty)
 			{
 				case GameDifficulty.Survival:
-					unit.Lives = (float)unit.Lives / 100f * level.DifficultyCoefficientSurvival;
+					unit.Lives = unit.Lives / 100f * level.DifficultyCoefficientSurvival;
 					break;
 				case GameDifficulty.Easy:
-					unit.Lives = (float)unit.Lives / 100f * level.DifficultyCoefficientEasy;
+					unit.Lives = unit.Lives / 100f * level.DifficultyCoefficientEasy;
 					break;
 				case GameDifficulty.Hard:
-					unit.Lives = (float)unit.Lives / 100f * level.DifficultyCoefficientHard;
+					unit.Lives = unit.Lives / 100f * level.DifficultyCoefficientHard;
 					break;
 				case GameDifficulty.Normal:
-					unit.Lives = (float)unit.Lives / 100f * level.DifficultyCoefficientNormal;
+					unit.Lives = unit.Lives / 100f * level.DifficultyCoefficientNormal;
 					break;
 			}
 			unit.Go(point.ID, 0);

@@ -5,7 +5,7 @@ namespace Daldetia.Screens.Map.Birds
 {
 	public class Bird : Sprite
 	{
-		public Vector2 _pos;
+		public Vector2 mapPosition;
 
 		public float acceleration;
 

@@ -32,7 +32,7 @@ namespace Daldetia.Screens.Map.Birds
 
                 birds.Add(new Bird(texture, new Vector2(x, y))
                 {
-                    _pos = new Vector2(x, y),
+                    mapPosition = new Vector2(x, y),
                     acceleration = GetAcceleration(),
                     Rotation = MainGame.rnd.Next(-10,10)/5,
                 });
@@ -44,12 +44,11 @@ namespace Daldetia.Screens.Map.Birds
             foreach (var bird in birds)
             {
                 bird.Scale = scale;
-                bird.Position = mapOffset + bird._pos*scale;
+                bird.Position = mapOffset + bird.mapPosition*scale;
 
                 float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
                 bird.Rotation -= elapsed/8;
-                float circle = MathHelper.Pi*2;
-                bird.Rotation = bird.Rotation%circle;
+                bird.Rotation = bird.Rotation%MathHelper.TwoPi;
             }
         }
 

@@ -5,7 +5,7 @@ namespace Daldetia.Screens.Map.Clouds
 {
     public class Cloud : Sprite
     {
-        public Vector2 _pos;
+        public Vector2 mapPosition;
         public float acceleration;
 
         public Cloud(Texture2D _texture, Vector2 position)

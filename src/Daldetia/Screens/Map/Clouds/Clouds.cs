@@ -32,7 +32,7 @@ namespace Daldetia.Screens.Map.Clouds
 
                 clouds.Add(new Cloud(texture, new Vector2(x, y))
                 {
-                    _pos = new Vector2(parentRectangle.X + x, parentRectangle.Y + y),
+                    mapPosition = new Vector2(parentRectangle.X + x, parentRectangle.Y + y),
                     acceleration = GetAcceleration(),
                     Scale = new Vector2(1.5f * GetAcceleration()),
                 });
@@ -43,17 +43,17 @@ namespace Daldetia.Screens.Map.Clouds
         {
             foreach (var cloud in clouds)
             {
-                cloud._pos += new Vector2(gameTime.ElapsedGameTime.Milliseconds/100f - 0.5f*cloud.acceleration,
+                cloud.mapPosition += new Vector2(gameTime.ElapsedGameTime.Milliseconds/100f - 0.5f*cloud.acceleration,
                                           gameTime.ElapsedGameTime.Milliseconds/200f*cloud.acceleration);
-                cloud.Position = mapOffset + cloud._pos*scale;
+                cloud.Position = mapOffset + cloud.mapPosition*scale;
                 cloud.Scale = scale;
 
-                if (mapOffset.X + cloud._pos.X < mapOffset.X - offset)
+                if (mapOffset.X + cloud.mapPosition.X < mapOffset.X - offset)
                 {
                     float x = mapOffset.X + parentRectangle.Width + offset;
                     float y = random.Next((int)mapOffset.Y - offset, (int)mapOffset.Y + parentRectangle.Height + offset);
                     cloud.acceleration = GetAcceleration();
-                    cloud._pos = new Vector2(x, y);
+                    cloud.mapPosition = new Vector2(x, y);
                 }
             }
         }
