@@ -147,8 +147,7 @@ namespace Daldetia
                                 if (jumpEffect.Finished())
                                 {
                                     Vector2 buttonPoint = MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left);
-                                    bool isFocused2 = Rectangle.Contains(buttonPoint);
-                                    if (isFocused2)
+                                    if (Rectangle.Contains(buttonPoint))
                                     {
                                         click();
                                     }
@@ -197,16 +196,15 @@ namespace Daldetia
 
                 if (iconTexture != null)
                 {
-                    Vector2 imagePosition = Position - iconPosition;
-                    Vector2 myPosition = iconPosition + imagePosition;
+                    Vector2 iconOrigin = Position - iconPosition;
 
                     MainGame.spriteBatch.Draw(
                         iconTexture, 
-                        myPosition, 
+                        iconPosition + iconOrigin, 
                         null,
                         Color.White * Alpfa, 
                         0, 
-                        imagePosition, 
+                        iconOrigin, 
                         Scale, 
                         SpriteEffects.None, 
                         0);

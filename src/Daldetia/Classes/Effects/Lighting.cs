@@ -77,10 +77,10 @@ namespace Daldetia.Classes.Effects
                 float fraction = rands[i];
 
                 float offsetFromLine = (distance * 0.05f) * (fraction - rands[i - 1]);
-                float tufter = (fraction > 0.95f) ? (20f * (1f - fraction)) : 1f;
+                float envelope = (fraction > 0.95f) ? (20f * (1f - fraction)) : 1f;
                 float offset = Rand(-20f, 20f);
                 offset -= (offset - previousOffset) * (1f - offsetFromLine);
-                offset *= tufter;
+                offset *= envelope;
 
                 Vector2 point = this.source + fraction * diffrence + offset * perpendicular;
                 this.lines.Add(new Line(previous, point, this.thickness));
@@ -141,7 +141,7 @@ namespace Daldetia.Classes.Effects
             var diffrence = this.B - this.A;
 
             float angle = (float)Math.Atan2(diffrence.Y, diffrence.X);
-            float yscale = (float)(this.Thickness) / 8f;
+            float yscale = this.Thickness / 8f;
 
             var capOrigin = new Vector2(cap.Width, cap.Height / 2f);
             var sourceOrigin = new Vector2(0, texture.Height / 2f);

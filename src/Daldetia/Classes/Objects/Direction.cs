@@ -41,8 +41,7 @@ namespace Daldetia.Classes.Objects
                 circleCount = (int)distance / (circle12Texture.Width * 2);
                 isShow = distance > 50;
 
-                Vector2 normPosition = mouse - MainGame.mouseOffset - (tower.Position - MainGame.mouseOffset);
-                direction = normPosition;
+                direction = mouse - MainGame.mouseOffset - (tower.Position - MainGame.mouseOffset);
                 direction.Normalize();
             }
 
@@ -55,7 +54,7 @@ namespace Daldetia.Classes.Objects
             {
                 if (shape is EnemyUnit)
                 {
-                    tempTower.enemyUnit = (shape as Shape);
+                    tempTower.enemyUnit = shape;
                 }
                 else
                 {

@@ -39,25 +39,24 @@ namespace Daldetia.Classes.Objects
         }
         public int GetCellIdByPosition(Vector2 position)
         {
-            var mouse = position;
-            if (mouse.X < MainGame.mouseXOffset + MainGame.fullScreenRectangle.X ||
-                mouse.X > MainGame.fullScreenRectangle.X + MainGame.fullScreenRectangle.Width - MainGame.mouseXOffset ||
-                mouse.Y < MainGame.mouseYOffset + MainGame.fullScreenRectangle.Y ||
-                mouse.Y > MainGame.fullScreenRectangle.Y + MainGame.fullScreenRectangle.Height - MainGame.mouseYOffset)
+            if (position.X < MainGame.mouseXOffset + MainGame.fullScreenRectangle.X ||
+                position.X > MainGame.fullScreenRectangle.X + MainGame.fullScreenRectangle.Width - MainGame.mouseXOffset ||
+                position.Y < MainGame.mouseYOffset + MainGame.fullScreenRectangle.Y ||
+                position.Y > MainGame.fullScreenRectangle.Y + MainGame.fullScreenRectangle.Height - MainGame.mouseYOffset)
             {
                 return -1;
             }
 
-            return (int)(mouse.X / cellSize.X) + ((mouse.X % cellSize.X) > 0 ? 1 : 0) + ((int)(mouse.Y / cellSize.Y) + ((mouse.Y % cellSize.Y) > 0 ? 1 : 0) - 1) * (int)gridSize.X;
+            return (int)(position.X / cellSize.X) + ((position.X % cellSize.X) > 0 ? 1 : 0) + ((int)(position.Y / cellSize.Y) + ((position.Y % cellSize.Y) > 0 ? 1 : 0) - 1) * (int)gridSize.X;
         }
         public GridCell GetGridCell(int id)
         {
-            GridCell singleOrDefault = null;
+            GridCell cell = null;
             if (MainGame.world.level.Grid != null)
             {
-                singleOrDefault = MainGame.world.level.Grid.Where(x => x.Id == id).SingleOrDefault();
+                cell = MainGame.world.level.Grid.Where(x => x.Id == id).SingleOrDefault();
             }
-            return singleOrDefault;
+            return cell;
         }
 
         public bool CheckCell(Vector2 position)

@@ -50,8 +50,8 @@ namespace Daldetia.Classes.Objects
                     }
                     else
                     {
-                        float num3 = Vector2.Distance(MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left), MainGame.inputManager.GetPointToScreen());
-                        if ((num3 > 50f) || (num3 < 5f))
+                        float dragDistance = Vector2.Distance(MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left), MainGame.inputManager.GetPointToScreen());
+                        if ((dragDistance > 50f) || (dragDistance < 5f))
                         {
                             if (MainGame.inputManager.GetPointToScreen().Y < (MainGame.fullScreenRectangle.Y + MainGame.fullScreenRectangle.Height) - 180)
                             {

@@ -9,7 +9,7 @@ namespace Daldetia.Classes.Objects
 {
     public class TowerMenu {
 
-        int n; Tower _tower;
+        Tower _tower;
         public Tower tower {
             get { return _tower; }
             set {

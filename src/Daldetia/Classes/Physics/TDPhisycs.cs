@@ -48,14 +48,14 @@ namespace Daldetia.Classes.Physics
 
                  if (pathList.Count > 0)
                  {
-                     Managers.Levels.PathPoint prevPoint = pathList[enemyUnit.pathPointID];
+                     Managers.Levels.PathPoint currentPoint = pathList[enemyUnit.pathPointID];
 
                      //Get distance to this point...	
-                     float toHit = Vector2.Distance(prevPoint.Position, enemyUnit.Position - enemyUnit.PositionOffset);
+                     float toHit = Vector2.Distance(currentPoint.Position, enemyUnit.Position - enemyUnit.PositionOffset);
                      if (toHit < 5.0f)
                      {
                          //We are at the next point, so get the next point.
-                         int nextID = prevPoint.GetNextID();
+                         int nextID = currentPoint.GetNextID();
                          if (pathList.ContainsKey(nextID) && nextID != enemyUnit.pathPointID)
                          {
                              Managers.Levels.PathPoint nextPoint = pathList[nextID];
@@ -98,12 +98,10 @@ namespace Daldetia.Classes.Physics
 
                     if(currentUnit != null)
                     {
-                        float diff2 = Vector2.Distance(tower.Position, currentUnit.Position);
+                        float distance = Vector2.Distance(tower.Position, currentUnit.Position);
 
-                        if (tower.AtackRadius > diff2 && tower != null)
+                        if (tower.AtackRadius > distance && tower != null)
                         {
-                            var otherEnemyUnit = currentUnit;
-                            
                             if (tower.enemyUnit != null && tower.enemyUnit is EnemyUnit)
                             {
                                 if (tower.enemyUnit.NeedRemove)
@@ -116,14 +114,14 @@ namespace Daldetia.Classes.Physics
                                 }
                             }
                                 
-                            float range = otherEnemyUnit.GetDistanceToFinish();
+                            float range = currentUnit.GetDistanceToFinish();
 
-                            if ((tower.damegeType.HasFlag(DamageTypes.Arrow) && otherEnemyUnit.ArrowDefensePercent  < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Axe) && otherEnemyUnit.AxeDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Bomb) && otherEnemyUnit.BombDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Magic) && otherEnemyUnit.MagicDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Fire) && otherEnemyUnit.FireDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Ice) && otherEnemyUnit.IceDefensePercent < 100))
+                            if ((tower.damegeType.HasFlag(DamageTypes.Arrow) && currentUnit.ArrowDefensePercent  < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Axe) && currentUnit.AxeDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Bomb) && currentUnit.BombDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Magic) && currentUnit.MagicDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Fire) && currentUnit.FireDefensePercent < 100) ||
+                                (tower.damegeType.HasFlag(DamageTypes.Ice) && currentUnit.IceDefensePercent < 100))
                             {
                                 if (tower.RandomAtack)
                                 {
@@ -133,7 +131,7 @@ namespace Daldetia.Classes.Physics
                                 {
                                     if (range < distanceToFinish)
                                     {
-                                        enemyUnit = otherEnemyUnit;
+                                        enemyUnit = currentUnit;
                                         distanceToFinish = range;
                                     }
                                 }

@@ -77,8 +77,8 @@ namespace Daldetia.Classes.Objects.Base
                     {
                         NeedRemove = true;
 
-                        UnitDead unit = new UnitDead(GetBulletPoss);
-                        MainGame.world.allObjects.Add(unit);
+                        UnitDead deathEffect = new UnitDead(GetBulletPoss);
+                        MainGame.world.allObjects.Add(deathEffect);
 
                         MainGame.audioManager.PlaySound("dead");
 
@@ -113,7 +113,7 @@ namespace Daldetia.Classes.Objects.Base
 
         public float freeze = 1;
         private Color healthColor = standartHealthColor;
-        private double s;
+        private double healthShownTime;
 
         public void MakeDamage(Bullet bullet)
         {
@@ -147,7 +147,7 @@ namespace Daldetia.Classes.Objects.Base
         private Daldetia.Classes.VisualEffects.Base unitEffect;
         private float GetDamage(Bullet bullet)
         {
-            float d = bullet.damage;
+            float damage = bullet.damage;
             int protect = 0;
             switch (bullet.damageType)
             {
@@ -161,22 +161,22 @@ namespace Daldetia.Classes.Objects.Base
 
             if (protect >= 100)
             {
-                d = 0;
+                damage = 0;
             }
             else if (protect == 0)
             {
-                d = bullet.damage;
+                damage = bullet.damage;
             }
             else if(protect > 0)
             {
-                d = Math.Max(1, bullet.damage - (bullet.damage / 100) * protect);
+                damage = Math.Max(1, bullet.damage - (bullet.damage / 100) * protect);
             }
             else if (protect < 0)
             {
-                d = bullet.damage + (bullet.damage / 100) * Math.Abs(protect);
+                damage = bullet.damage + (bullet.damage / 100) * Math.Abs(protect);
             }
 
-            return d;
+            return damage;
         }
 
         private float totalTime;
@@ -235,23 +235,23 @@ namespace Daldetia.Classes.Objects.Base
 
             if (pathPointID != pointCashe)
             {
-                PathPoint endPoint = MainGame.world.pathManager.Path[pathPointID];
+                PathPoint point = MainGame.world.pathManager.Path[pathPointID];
 
-                while (endPoint.NextPointIds != null
-                    && endPoint.NextPointIds.Length > 0
-                    && endPoint.Tower != Classes.Enums.TowerTypes.main)
+                while (point.NextPointIds != null
+                    && point.NextPointIds.Length > 0
+                    && point.Tower != Classes.Enums.TowerTypes.main)
                 {
-                    if (MainGame.world.pathManager.Path.ContainsKey(endPoint.NextPointIds[0]))
+                    if (MainGame.world.pathManager.Path.ContainsKey(point.NextPointIds[0]))
                     {
-                        PathPoint startPoint = MainGame.world.pathManager.Path[endPoint.NextPointIds[0]];
+                        PathPoint nextPoint = MainGame.world.pathManager.Path[point.NextPointIds[0]];
 
-                        distance += Vector2.Distance(endPoint.Position, startPoint.Position);
+                        distance += Vector2.Distance(point.Position, nextPoint.Position);
 
-                        endPoint = startPoint;
+                        point = nextPoint;
                     }
                     else
                     {
-                        endPoint.NextPointIds = new int[0];
+                        point.NextPointIds = new int[0];
                     }
                 }
 
@@ -285,7 +285,7 @@ namespace Daldetia.Classes.Objects.Base
             {
                 if (alpha == 1)
                 {
-                    s = gameTime.TotalGameTime.TotalMilliseconds;
+                    healthShownTime = gameTime.TotalGameTime.TotalMilliseconds;
                     alpha = 0.999f;
                 }
 
@@ -293,7 +293,7 @@ namespace Daldetia.Classes.Objects.Base
                 endHealth = startHealth + new Vector2(liveLength, 0);
                 liveHealth = startHealth + new Vector2((int)((liveLength / Lives) * this.Health), 0);
 
-                if (gameTime.TotalGameTime.TotalMilliseconds - s > 2000)
+                if (gameTime.TotalGameTime.TotalMilliseconds - healthShownTime > 2000)
                 {
                     alpha -= 0.1f;
                 }
@@ -399,11 +399,11 @@ namespace Daldetia.Classes.Objects.Base
             if (activateHealthLine)
             {
                 Vector2 offset = Position * MainGame.world.mapScale + MainGame.world.mapOffset;
-                Vector2 offset2 = offset + offsetHealth;
+                Vector2 innerOffset = offset + offsetHealth;
 
                 MainGame.spriteBatch.DrawLine(startHealth + offset, endHealth + offset, Color.Black * 0.3f * alpha, 8); // Линия здоровья у юнита
-                MainGame.spriteBatch.DrawLine(startHealth + offset2, endHealth + offset2, Color.White * 0.2f * alpha, 4); // Фон линии здоровья
-                MainGame.spriteBatch.DrawLine(startHealth + offset2, liveHealth + offset2, healthColor * alpha, 4); // Оставшееся здоровье
+                MainGame.spriteBatch.DrawLine(startHealth + innerOffset, endHealth + innerOffset, Color.White * 0.2f * alpha, 4); // Фон линии здоровья
+                MainGame.spriteBatch.DrawLine(startHealth + innerOffset, liveHealth + innerOffset, healthColor * alpha, 4); // Оставшееся здоровье
             }
         }
 

@@ -86,7 +86,7 @@ namespace Daldetia.Classes.Objects.Bullets
         {
             if (_enemyUnit != null && !_enemyUnit.NeedRemove)
             {
-                Rectangle sourceRectangle = new Rectangle((int)0, (int)frameSize.Y * frame, (int)frameSize.X, (int)frameSize.Y);
+                Rectangle sourceRectangle = new Rectangle(0, (int)frameSize.Y * frame, (int)frameSize.X, (int)frameSize.Y);
                 WorldZoomHelper.DrawZoom(MainGame.spriteBatch, texture, rect, sourceRectangle, Color.White, myangle, origin, SpriteEffects.None, 0);
             }
         }

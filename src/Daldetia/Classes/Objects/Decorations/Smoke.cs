@@ -27,12 +27,12 @@ namespace Daldetia.Classes.Objects.Decorations
             position = _position;
             for (int i = 0; i < parts; i++)
             {
-                SmokeParticle b = new SmokeParticle();
+                SmokeParticle particle = new SmokeParticle();
 
-                b.sprite = new Sprite(MainGame.content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Textures\\General\\particles_bigsmoke"),
+                particle.sprite = new Sprite(MainGame.content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Textures\\General\\particles_bigsmoke"),
                     new Vector2(0, distance / parts * i)) { Alpfa = 0f, Scale = new Vector2(1.5f) };
 
-                particles.Add(b);
+                particles.Add(particle);
             }
         }
 
@@ -43,22 +43,22 @@ namespace Daldetia.Classes.Objects.Decorations
         {
             for (int i = 0; i < parts; i++)
             {
-                SmokeParticle b = particles[i];
+                SmokeParticle particle = particles[i];
 
-                if (b.sprite.Position.Y < distance / 4)
-                    b.sprite.Alpfa = Math.Max(0f, b.sprite.Alpfa - 0.003f);
+                if (particle.sprite.Position.Y < distance / 4)
+                    particle.sprite.Alpfa = Math.Max(0f, particle.sprite.Alpfa - 0.003f);
                 else
-                    b.sprite.Alpfa = Math.Min(1f, b.sprite.Alpfa + 0.01f);
+                    particle.sprite.Alpfa = Math.Min(1f, particle.sprite.Alpfa + 0.01f);
 
-                b.sprite.Position = new Vector2(b.sprite.Position.X, b.sprite.Position.Y - ((float)gameTime.ElapsedGameTime.TotalSeconds * b.speed));
+                particle.sprite.Position = new Vector2(particle.sprite.Position.X, particle.sprite.Position.Y - ((float)gameTime.ElapsedGameTime.TotalSeconds * particle.speed));
 
-                if (b.sprite.Position.Y < distance)
+                if (particle.sprite.Position.Y < distance)
                 {
-                    b.sprite.Position = new Vector2(particles[i].sprite.Position.X, 0);
-                    b.sprite.Alpfa = 0f;
-                    b.sprite.Scale = scale;
+                    particle.sprite.Position = new Vector2(particles[i].sprite.Position.X, 0);
+                    particle.sprite.Alpfa = 0f;
+                    particle.sprite.Scale = scale;
 
-                    b.sprite.Effect = MainGame.rnd.Next(0, 2) == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally;
+                    particle.sprite.Effect = MainGame.rnd.Next(0, 2) == 1 ? SpriteEffects.None : SpriteEffects.FlipHorizontally;
                 }
             }
         }
@@ -70,8 +70,8 @@ namespace Daldetia.Classes.Objects.Decorations
         {
             for (int i = parts - 1; i >= 0; i--)
             {
-                SmokeParticle b = particles[i];
-                WorldZoomHelper.DrawZoom(MainGame.spriteBatch, b.sprite, Color.White * b.sprite.Alpfa, position + b.sprite.Position);
+                SmokeParticle particle = particles[i];
+                WorldZoomHelper.DrawZoom(MainGame.spriteBatch, particle.sprite, Color.White * particle.sprite.Alpfa, position + particle.sprite.Position);
             }
         }
     }

@@ -99,8 +99,7 @@ namespace Daldetia.Classes.Objects.General
                     float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
                     item.Rotation += elapsed * 10;
 
-                    float circle = MathHelper.Pi * 2;
-                    item.Rotation = item.Rotation % circle;
+                    item.Rotation = item.Rotation % MathHelper.TwoPi;
                 }
                 else
                 {

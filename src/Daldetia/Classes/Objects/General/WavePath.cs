@@ -80,14 +80,13 @@ namespace Daldetia.Classes.Objects.General
                         int nextId = point.GetNextID();                        
                         if (pathPoints.ContainsKey(nextId) && (nextId != pathPointID))
                         {
-                            PathPoint point2 = pathPoints[point.NextPointIds[0]];
+                            PathPoint nextPoint = pathPoints[point.NextPointIds[0]];
 
-                            Vector2 direction1 = Vector2.Normalize(point2.Position - arrows[0].Position);
-                            Vector2 newDir = Vector2.Normalize(direction1);
-                            float velAngle1 = (float)Math.Atan2(newDir.Y, newDir.X);
-                            arrows[0].angle = velAngle1;
-                            pathPointID = point2.ID;
-                            arrows[0].Speed = direction1;
+                            Vector2 direction = Vector2.Normalize(nextPoint.Position - arrows[0].Position);
+                            Vector2 newDir = Vector2.Normalize(direction);
+                            arrows[0].angle = (float)Math.Atan2(newDir.Y, newDir.X);
+                            pathPointID = nextPoint.ID;
+                            arrows[0].Speed = direction;
                         }
                         else
                         {
@@ -118,7 +117,7 @@ namespace Daldetia.Classes.Objects.General
             {
                 if (arrows[i].Position != startPoint)
                 {
-                    WorldZoomHelper.DrawZoom(MainGame.spriteBatch, arrow, arrows[i].Position, null, Color.White * arrows[i].alpha, (float)(arrows[i].angle + 0f), arrowOrigin, Vector2.One, SpriteEffects.None, 0);
+                    WorldZoomHelper.DrawZoom(MainGame.spriteBatch, arrow, arrows[i].Position, null, Color.White * arrows[i].alpha, arrows[i].angle, arrowOrigin, Vector2.One, SpriteEffects.None, 0);
                 }
             }
         }

@@ -23,7 +23,7 @@ namespace Daldetia.Classes.Objects.General
         private bool isShowed;
         private List<int> ids = new List<int>();
         private int currentWave = -1;
-        private int temId = -1;
+        private int shownWave = -1;
         public void ShowPath(int _currentWave)
         {
             if (isShowed == false || currentWave != _currentWave)
@@ -33,7 +33,7 @@ namespace Daldetia.Classes.Objects.General
 
                 if (currentWave < enemyPoints[0].Waves.Count)
                 {
-                    if (temId != currentWave)
+                    if (shownWave != currentWave)
                     {
                         for (int i = 0; i < enemyPoints.Count; i++)
                         {
@@ -44,12 +44,12 @@ namespace Daldetia.Classes.Objects.General
                                 (ids.Contains(enemyPoints[i].ID) == false))
                             {
                                 ids.Add(enemyPoints[i].ID);
-                                WavePath wavePa = new WavePath();
-                                wavePa.Start(enemyPoints[i].ID);
-                                wavePaths.Add(wavePa);
+                                WavePath wavePath = new WavePath();
+                                wavePath.Start(enemyPoints[i].ID);
+                                wavePaths.Add(wavePath);
                             }
                         }
-                        temId = currentWave;
+                        shownWave = currentWave;
                     }
                 }
 
@@ -69,21 +69,21 @@ namespace Daldetia.Classes.Objects.General
 
                 wavePaths[i].Update(gameTime);
 
-                int pId = wavePaths[i].pathPointID;
+                int pathPointId = wavePaths[i].pathPointID;
                 Dictionary<int, PathPoint> pathPoints = MainGame.world.pathManager.Path;
 
                 // формирование новых путей
-                if (pathPoints[pId].NextPointIds != null)
+                if (pathPoints[pathPointId].NextPointIds != null)
                 {
-                    for (int j = 1; j < pathPoints[pId].NextPointIds.Length; j++)
+                    for (int j = 1; j < pathPoints[pathPointId].NextPointIds.Length; j++)
                     {
-                        int nId = pathPoints[pId].NextPointIds[j];
-                        if (!ids.Contains(nId))
+                        int nextPointId = pathPoints[pathPointId].NextPointIds[j];
+                        if (!ids.Contains(nextPointId))
                         {
-                            ids.Add(nId);
-                            WavePath wavePa = new WavePath();
-                            wavePa.Start(nId);
-                            wavePaths.Add(wavePa);
+                            ids.Add(nextPointId);
+                            WavePath wavePath = new WavePath();
+                            wavePath.Start(nextPointId);
+                            wavePaths.Add(wavePath);
                         }
                     }
                 }
