@@ -1,4 +1,4 @@
-// Stand-in for the Android host (Xamarin.Android and MonoGame's AndroidGameActivity): only what the first commit calls.
+// Stand-in for the Android host (Xamarin.Android and MonoGame's AndroidGameActivity): only what the game calls.
 // Its Main does the Android system's part: it creates the main launcher activity and calls its OnCreate.
 using System;
 using Android.App;
