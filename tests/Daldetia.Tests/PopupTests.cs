@@ -1,4 +1,3 @@
-using System.Linq;
 using Daldetia.Classes.Enums;
 using Daldetia.Classes.Objects.Towers;
 using Daldetia.Popups;
@@ -179,10 +178,7 @@ namespace Daldetia.Tests
                 driver.ClickUntil(talents.btnClose, () => !talents.visible);
 
                 driver.StartLevel(1, 3);
-                Vector2 cell = MainGame.world.grid.GetPositionByCellId(first.Grid[0].Id) * MainGame.world.mapScale + MainGame.world.mapOffset;
-                driver.Click(new Vector2(654, 1412), 2); // the Archer button, second of the bottom bar
-                driver.Click(cell, 2);
-                var tower = MainGame.world.buildingsList.OfType<ArcherTower>().Single();
+                var tower = (ArcherTower)driver.BuildTower(1, first.Grid[0].Id); // the Archer button, second of the bottom bar
                 Assert.Equal(ArcherTower.DAMAGE * 1.3f, tower.Damage, 3);
                 Assert.Equal(ArcherTower.ATACK_SLEEP * 0.7f, tower.AttackSleep, 3);
                 Assert.Equal(WarriorTower.ATACK_SLEEP * 0.7f, new WarriorTower(tower.Position).GetLevelUpSpeed(1), 3);
