@@ -200,7 +200,7 @@ namespace Daldetia
 
                     MainGame.spriteBatch.Draw(
                         iconTexture, 
-                        iconPosition + iconOrigin, 
+                        Position, 
                         null,
                         Color.White * Alpfa, 
                         0, 
