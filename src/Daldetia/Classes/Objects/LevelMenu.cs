@@ -32,9 +32,9 @@ namespace Daldetia.Classes.Objects
                             typeof(WarriorTower),
                             btnScale,
                             WarriorTower.AvailableLevel > 0,
-                            80,
-                            Daldetia.Classes.Objects.Base.Tower.GetDamageStr(3),
-                            Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(450)));
+                            WarriorTower.PRICE,
+                            Daldetia.Classes.Objects.Base.Tower.GetDamageStr(WarriorTower.DAMAGE),
+                            Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(WarriorTower.ATACK_SLEEP)));
 
             buttons.Add(new TowerButton
                 (content.Load<Texture2D>("Textures\\Game\\Menu\\btnArcherDefault"),
@@ -44,9 +44,9 @@ namespace Daldetia.Classes.Objects
                 typeof(ArcherTower),
                 btnScale,
                 ArcherTower.AvailableLevel > 0,
-                150,
-                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(4),
-                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(400)));
+                ArcherTower.PRICE,
+                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(ArcherTower.DAMAGE),
+                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(ArcherTower.ATACK_SLEEP)));
 
 
             buttons.Add(new TowerButton
@@ -57,9 +57,9 @@ namespace Daldetia.Classes.Objects
                 typeof(BomberTower),
                 btnScale,
                 BomberTower.AvailableLevel > 0,
-                200,
-                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(8),
-                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(1350)));
+                BomberTower.PRICE,
+                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(BomberTower.DAMAGE),
+                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(BomberTower.ATACK_SLEEP)));
 
 
             buttons.Add(new TowerButton
@@ -70,9 +70,9 @@ namespace Daldetia.Classes.Objects
                 typeof(WizardTower),
                 btnScale,
                 WizardTower.AvailableLevel > 0,
-                230,
-                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(7),
-                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(450)));
+                WizardTower.PRICE,
+                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(WizardTower.DAMAGE),
+                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(WizardTower.ATACK_SLEEP)));
 
             buttons.Add(new TowerButton
                 (content.Load<Texture2D>("Textures\\Game\\Menu\\btnIceDefault"),
@@ -82,9 +82,9 @@ namespace Daldetia.Classes.Objects
                 typeof(IceTower),
                 btnScale,
                 IceTower.AvailableLevel > 0,
-                120,
-                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(0),
-                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(1000)));
+                IceTower.PRICE,
+                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(IceTower.DAMAGE),
+                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(IceTower.ATACK_SLEEP)));
 
             buttons.Add(new TowerButton
                 (content.Load<Texture2D>("Textures\\Game\\Menu\\btnFireDefault"),
@@ -94,9 +94,9 @@ namespace Daldetia.Classes.Objects
                 typeof(FireTower),
                 btnScale,
                 FireTower.AvailableLevel > 0,
-                160,
-                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(1),
-                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(500)));
+                FireTower.PRICE,
+                Daldetia.Classes.Objects.Base.Tower.GetDamageStr(FireTower.DAMAGE),
+                Daldetia.Classes.Objects.Base.Tower.GetSpeedStr(FireTower.ATACK_SLEEP)));
             
             buttons.Add(new SpellButton
                 (content.Load<Texture2D>("Textures\\Game\\Spells\\btnFireSpellDefault"),
@@ -105,7 +105,7 @@ namespace Daldetia.Classes.Objects
                 new Vector2(MainGame.fullScreenRectangle.X + MainGame.fullScreenRectangle.Width - 75, MainGame.ScreenOrigin.Y - 95 * btnScale.Y),
                 btnScale,
                 SpellTypes.Fire,                 
-                true, 50));
+                true, Spell.PRICE));
 
             buttons.Add(new SpellButton                                
                 (content.Load<Texture2D>("Textures\\Game\\Spells\\btnIceSpellDefault"),
@@ -114,7 +114,7 @@ namespace Daldetia.Classes.Objects
                 new Vector2(MainGame.fullScreenRectangle.X + MainGame.fullScreenRectangle.Width - 75, MainGame.ScreenOrigin.Y + 95 * btnScale.Y),
                 btnScale,
                 SpellTypes.Ice,
-                 true, 50));
+                 true, Spell.PRICE));
         }
 
         public void Update(GameTime gameTime)

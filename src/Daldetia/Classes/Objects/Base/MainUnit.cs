@@ -26,7 +26,7 @@ namespace Daldetia.Classes.Objects.Base
             {
                 level = value;
                 if(level <= MaxLevel)
-                    offsetX = (400) * (level - 1);
+                    offsetX = levelSize.X * (level - 1);
             }
         }
 

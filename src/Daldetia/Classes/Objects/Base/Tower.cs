@@ -191,7 +191,7 @@ namespace Daldetia.Classes.Objects.Base
         {
             for (int i = 0; i < count; i++)
             {
-                if (units.Count < 4)
+                if (units.Count < unitMatrix.Length)
                 {
                     MainUnit unit = Activator.CreateInstance(unitType) as MainUnit;
                     unit.AttackSleep = this.AttackSleep;

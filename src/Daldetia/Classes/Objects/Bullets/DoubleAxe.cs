@@ -35,7 +35,7 @@ namespace Daldetia.Classes.Objects.Bullets
                 angle -= time * 20;
             }
 
-            angle = angle % ((float)Math.PI * 2);
+            angle = angle % MathHelper.TwoPi;
 
             base.Update(gameTime);
         }

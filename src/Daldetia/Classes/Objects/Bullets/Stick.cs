@@ -38,7 +38,7 @@ namespace Daldetia.Classes.Objects.Bullets
             {
                 angle -= (timeDelta * 20f);
             }
-            angle %= (float)(Math.PI * 2);
+            angle %= MathHelper.TwoPi;
             base.Update(gameTime);
         }
     }

@@ -56,7 +56,7 @@ namespace Daldetia.Screens.Map.Birds
         {
             foreach (var bird in birds)
             {
-                MainGame.spriteBatch.DrawShadow(bird, Color.Black*0.3f, -10, 100);
+                MainGame.spriteBatch.DrawShadow(bird, MainGame.ShadowColor, -10, 100);
             }
             foreach (var bird in birds)
             {

@@ -62,7 +62,7 @@ namespace Daldetia.Screens.Map.Clouds
         {
             foreach (var cloud in clouds)
             {
-                MainGame.spriteBatch.DrawShadow(cloud, Color.Black*0.3f, -10, 100);
+                MainGame.spriteBatch.DrawShadow(cloud, MainGame.ShadowColor, -10, 100);
             }
             foreach (var cloud in clouds)
             {
