@@ -93,11 +93,10 @@ namespace Daldetia
             
             SetIcon(_iconTextureDefault, _iconTextureFocused, _iconTextureDisabled, _iconPosition);
 
-            shadowEnable = _shadowEnable;
             Enabled = _enabled;
             Title = _title;
 
-            if (_scale.HasValue && _scale.HasValue)
+            if (_scale.HasValue)
             {
                 Scale = _scale.Value;
             }

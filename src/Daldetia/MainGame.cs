@@ -100,11 +100,11 @@ namespace Daldetia
             Content.RootDirectory = "Content";
 			content = Content;
 
-            scale =new Vector2( ((float)graphics.PreferredBackBufferHeight) / NativeResolution.Y);
+            scale =new Vector2(graphics.PreferredBackBufferHeight / NativeResolution.Y);
 
            
-            mouseXOffset =  ((float)graphics.PreferredBackBufferWidth / scale.X - NativeResolution.X) / 2;
-            mouseYOffset  = ((float)graphics.PreferredBackBufferHeight / scale.Y - NativeResolution.Y) / 2;
+            mouseXOffset =  (graphics.PreferredBackBufferWidth / scale.X - NativeResolution.X) / 2;
+            mouseYOffset  = (graphics.PreferredBackBufferHeight / scale.Y - NativeResolution.Y) / 2;
 
             mouseOffset = new Vector2(mouseXOffset, mouseYOffset);
             fullScreenRectangle = new Rectangle((int)(-mouseXOffset), (int)(-mouseYOffset), (int)(NativeResolution.X + mouseXOffset * 2), (int)(NativeResolution.Y + mouseYOffset * 2));
@@ -128,7 +128,6 @@ namespace Daldetia
         /// </summary>
         protected override void Initialize()
         {
-            Vector2 screenResolution = new Vector2(GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Width, GraphicsAdapter.DefaultAdapter.CurrentDisplayMode.Height);
             base.Initialize();
         }
 

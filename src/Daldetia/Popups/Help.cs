@@ -483,7 +483,7 @@ namespace Daldetia.Popups
 		{
 			MainGame.spriteBatch.Draw(
 				this.pageLeftTexture,
-				new Vector2(this.leftPagePosition.X, this.leftPagePosition.Y), 
+				this.leftPagePosition, 
 				null, 
 				Color.White, 
 				0f, 
@@ -494,7 +494,7 @@ namespace Daldetia.Popups
 
 			MainGame.spriteBatch.Draw(
 				this.pageRightTexture,
-				new Vector2(this.rightPagePosition.X, this.rightPagePosition.Y), 
+				this.rightPagePosition, 
 				null, 
 				Color.White, 
 				0f, 

@@ -92,7 +92,6 @@ namespace Daldetia
         {
             if (visible)
             {
-                bool clicked =MainGame.inputManager.MouseButtonWasClicked(MouseButtons.Left);
                 bool back = MainGame.inputManager.KeyWasPressed(Keys.Escape);
                 if (back == true)
                 {

@@ -20,7 +20,7 @@ namespace Daldetia.Classes.Objects
         private Vector2 direction = Vector2.Zero;
         private Texture2D circle12Texture;
         private Texture2D circle32Texture;
-        private Tower tempTower;
+        private Tower aimingTower;
 
         public Direction(ContentManager content)
         {
@@ -35,13 +35,13 @@ namespace Daldetia.Classes.Objects
             Vector2 mouse = MainGame.inputManager.GetPointToScreen();
             if (tower != null)
             {
-                tempTower = tower;
+                aimingTower = tower;
 
                 var distance = Vector2.Distance(tower.Position, mouse);
                 circleCount = (int)distance / (circle12Texture.Width * 2);
                 isShow = distance > 50;
 
-                direction = mouse - MainGame.mouseOffset - (tower.Position - MainGame.mouseOffset);
+                direction = mouse - tower.Position;
                 direction.Normalize();
             }
 
@@ -50,18 +50,18 @@ namespace Daldetia.Classes.Objects
                 direction = Vector2.Zero;
             }
 
-            if (tempTower != null && shape != null && MainGame.inputManager.MouseButtonIsUp(MouseButtons.Left))
+            if (aimingTower != null && shape != null && MainGame.inputManager.MouseButtonIsUp(MouseButtons.Left))
             {
                 if (shape is EnemyUnit)
                 {
-                    tempTower.enemyUnit = shape;
+                    aimingTower.enemyUnit = shape;
                 }
                 else
                 {
-                    tempTower.enemyUnit = null;
+                    aimingTower.enemyUnit = null;
                 }
 
-                tempTower = null;
+                aimingTower = null;
             }
         }
 

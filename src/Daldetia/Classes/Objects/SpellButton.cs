@@ -39,7 +39,7 @@ namespace Daldetia.Classes.Objects
         }
 
         public override void Update (GameTime gameTime) {
-            isActive = available && MainGame.world.spell != null && MainGame.world.spell.spellType == spellType; ;
+            isActive = available && MainGame.world.spell != null && MainGame.world.spell.spellType == spellType;
 
             if(isFocused && available) {
 

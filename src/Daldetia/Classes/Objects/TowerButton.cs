@@ -44,7 +44,7 @@ namespace Daldetia.Classes.Objects
         public override void Update (GameTime gameTime)
         {
             isActive = available && MainGame.world.towerForBuilding.tower != null && 
-                MainGame.world.towerForBuilding.tower.GetType () == towerType;;
+                MainGame.world.towerForBuilding.tower.GetType () == towerType;
 
             if ((towerHint.isVisible = isFocused) && available) {
 

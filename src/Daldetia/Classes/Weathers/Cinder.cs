@@ -33,14 +33,14 @@ namespace Daldetia.Classes.Weathers
 
             particle.acceleration = random.Next(2, 5);
 
-            particle.speed = this.speed + new Vector2(0, (float)-1 / random.Next(2, 5));
+            particle.speed = this.speed + new Vector2(0, -1f / random.Next(2, 5));
 
-            particle.Scale = new Vector2((float)2 / random.Next(7, 12));
+            particle.Scale = new Vector2(2f / random.Next(7, 12));
 
-            particle.swayAngleIncrement = (float)5 / random.Next(1, 10);
-            particle.alphaIncrement = (float)1 / random.Next(5, 50);
+            particle.swayAngleIncrement = 5f / random.Next(1, 10);
+            particle.alphaIncrement = 1f / random.Next(5, 50);
             particle.alpha = 1f / random.Next(1, 10);
-            particle.rotationIncrement = (float)1 / random.Next(20, 50) * (random.Next(-1, 1) == 0 ? 1 : -1);
+            particle.rotationIncrement = 1f / random.Next(20, 50) * (random.Next(-1, 1) == 0 ? 1 : -1);
 
 
             return particle;
@@ -56,7 +56,7 @@ namespace Daldetia.Classes.Weathers
 
                 double angleRad = cinderParticles[i].swayAngle * Math.PI / 180;
 
-                double xOffset = 1 * Math.Sin(angleRad);
+                double xOffset = Math.Sin(angleRad);
 
                 Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
                 cinderParticles[i].Position += offsetVelocity;

@@ -33,14 +33,14 @@ namespace Daldetia.Classes.Weathers
 
             particle.acceleration = random.Next(1, 2);
             
-            particle.speed = this.speed + new Vector2(0, (float)-1/random.Next(2,3));
+            particle.speed = this.speed + new Vector2(0, -1f / random.Next(2,3));
 
             particle.Scale = new Vector2(0.2f);
 
-            particle.swayAngleIncrement = (float) 3 / random.Next(1, 10);
+            particle.swayAngleIncrement = 3f / random.Next(1, 10);
             particle.alphaIncrement = -0.1f / random.Next(10, 50);            
 
-            particle.Scale = new Vector2((float)0.5 / random.Next(2, 5));
+            particle.Scale = new Vector2(0.5f / random.Next(2, 5));
             particle.alpha = 1f / random.Next(1, 10);
 
             
@@ -59,7 +59,7 @@ namespace Daldetia.Classes.Weathers
 
                 double angleRad = dustParticles[i].swayAngle * Math.PI / 180;  
 
-                double xOffset = 1 * Math.Sin(angleRad);
+                double xOffset = Math.Sin(angleRad);
 
                 Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
                 dustParticles[i].Position += offsetVelocity;

@@ -32,9 +32,9 @@ namespace Daldetia.Classes.Weathers
 
             particle.acceleration = random.Next(4, 7);
 
-            particle.speed = this.speed + new Vector2((float)1.5/random.Next(2, 5), 0);
+            particle.speed = this.speed + new Vector2(1.5f / random.Next(2, 5), 0);
 
-            particle.Scale = new Vector2((float)2 / random.Next(1, 5));
+            particle.Scale = new Vector2(2f / random.Next(1, 5));
 
             Vector2 normalized = Vector2.Normalize(particle.speed);
             particle.Rotation = (float)Math.Atan2(normalized.Y, normalized.X);

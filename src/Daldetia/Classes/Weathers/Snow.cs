@@ -32,10 +32,10 @@ namespace Daldetia.Classes.Weathers
 
             particle.acceleration = random.Next(2, 5);
             
-            particle.speed = this.speed + new Vector2(0, (float)-1/random.Next(2,3));
+            particle.speed = this.speed + new Vector2(0, -1f / random.Next(2,3));
 
-            particle.Scale = new Vector2((float)5 / random.Next(1, 5));
-            particle.swayAngleIncrement = (float)3 / random.Next(1, 10);            
+            particle.Scale = new Vector2(5f / random.Next(1, 5));
+            particle.swayAngleIncrement = 3f / random.Next(1, 10);            
 
             return particle;
         }
@@ -52,7 +52,7 @@ namespace Daldetia.Classes.Weathers
 
                 double angleRad = snowParticles[i].swayAngle * Math.PI / 180;
 
-                double xOffset = 1 * Math.Sin(angleRad);
+                double xOffset = Math.Sin(angleRad);
 
                 Vector2 offsetVelocity = new Vector2((float)xOffset, 0);
                 snowParticles[i].Position += offsetVelocity;

@@ -52,9 +52,8 @@ namespace Daldetia.Classes.Objects.Bullets
         /// </summary>
         public override void Update(GameTime gameTime)
         {
-            if (_enemyUnit != null && _enemyUnit != null && !_enemyUnit.NeedRemove)
+            if (_enemyUnit != null && !_enemyUnit.NeedRemove)
             {
-                var targetObject = _enemyUnit;
                 totalTime += (float)gameTime.ElapsedGameTime.TotalSeconds;
                 if (totalTime > timeForFrame)
                 {
@@ -66,13 +65,13 @@ namespace Daldetia.Classes.Objects.Bullets
                     totalTime = 0;
                 }
 
-                Vector2 directionToTarget = Vector2.Normalize(targetObject.GetBulletPoss - _startPoint);
+                Vector2 directionToTarget = Vector2.Normalize(_enemyUnit.GetBulletPoss - _startPoint);
                 myangle = (float)Math.Atan2(directionToTarget.Y, directionToTarget.X);
 
                 rect = new Rectangle(
                     (int)_startPoint.X,
                     (int)startPoint.Y,
-                    (int)Vector2.Distance(_startPoint, targetObject.GetBulletPoss),
+                    (int)Vector2.Distance(_startPoint, _enemyUnit.GetBulletPoss),
                     20
                 );
             }

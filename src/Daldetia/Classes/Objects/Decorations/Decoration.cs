@@ -14,7 +14,7 @@ namespace Daldetia.Classes.Objects.Decorations
         public Decoration(Vector2 position, ContentManager _content, Enums.DecorationTypes type)
             : base()
         {
-            Sprite = new Sprite(_content.Load<Texture2D>("Textures\\Game\\Decorations\\" + type.ToString()), position); ;
+            Sprite = new Sprite(_content.Load<Texture2D>("Textures\\Game\\Decorations\\" + type.ToString()), position);
 
             var offsetY = Sprite.Size.Y / 4 * 3;
             var offsetX = Sprite.Size.X / 2;

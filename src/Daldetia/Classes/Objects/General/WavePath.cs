@@ -41,7 +41,7 @@ namespace Daldetia.Classes.Objects.General
             for (int i = 0; i <= arrowsCount; i++)
             {
                 WavePathItem item = new WavePathItem();
-                item.alpha = 1.0f - (float)i / (float)arrowsCount;
+                item.alpha = 1.0f - (float)i / arrowsCount;
                 item.alpha = item.alpha * 0.8f;
                 arrows.Add(item);
             }
