@@ -92,13 +92,13 @@ namespace Daldetia.Tests
                     Assert.Null(world.towerForBuilding.tower);
                 }
 
-                int spent = world.Balance;
+                int balanceLeft = world.Balance;
                 Assert.Null(driver.BuildTower(0, 33));
                 Assert.Null(world.towerForBuilding.tower);
                 Assert.IsType<WarriorTower>(driver.BuildTower(0, 50));
                 Assert.Null(world.towerForBuilding.tower);
                 Assert.Equal(6, world.buildingsList.OfType<Tower>().Count());
-                Assert.Equal(spent, world.Balance);
+                Assert.Equal(balanceLeft, world.Balance);
             }
         }
 

@@ -140,7 +140,7 @@ namespace Daldetia.Classes
 
         #endregion
 
-        private Vector2 tempMapPosition = Vector2.Zero;
+        private Vector2 dragStartMapPosition = Vector2.Zero;
 
         private Vector2 mapMinimumScale = Vector2.Zero;
 
@@ -490,20 +490,20 @@ namespace Daldetia.Classes
             if(this.spell == null && this.towerForBuilding.tower == null && MainGame.world.mapFocused &&
                 MainGame.inputManager.MouseButtonIsDown(Managers.Input.MouseButtons.Left))
             {
-                Vector2 pointHasBeenPressed = MainGame.inputManager.MouseButtonStartPoint(Managers.Input.MouseButtons.Left);
+                Vector2 dragStartPoint = MainGame.inputManager.MouseButtonStartPoint(Managers.Input.MouseButtons.Left);
 
-                if(this.tempMapPosition == Vector2.Zero)
+                if(this.dragStartMapPosition == Vector2.Zero)
                 {
-                    this.tempMapPosition = mapLevel.Position;
+                    this.dragStartMapPosition = mapLevel.Position;
                 }
 
-                mapLevel.Position = this.tempMapPosition + MainGame.inputManager.GetPointToScreen() - pointHasBeenPressed;
+                mapLevel.Position = this.dragStartMapPosition + MainGame.inputManager.GetPointToScreen() - dragStartPoint;
 
                 CheckMapPosition();
             }
             else
             {
-                this.tempMapPosition = Vector2.Zero;
+                this.dragStartMapPosition = Vector2.Zero;
             }
 
             this.mapScaleFactor = (mapLevel.Scale - this.mapMinimumScale) / 2;

@@ -11,13 +11,13 @@ namespace Daldetia
     {
         public delegate void SetValue(float volume);
         public SetValue setValue;
-        float lSection;//длинна одного сектора
+        float sectionLength;//длинна одного сектора
         int posVolume;
         float volStep;
 
 		public Slider(Vector2 position,Sprite parent=null,float volume=0.5f) : base(MainGame.content.Load<Texture2D>("Textures\\General\\soundlevel"), position,parent, new Vector2(800,138))
         {
-            lSection =Size.X/6 ;//длинна одного сектора
+            sectionLength =Size.X/6 ;//длинна одного сектора
             volStep = 1f / 6f;
 
             posVolume =Math.Max(0, Math.Min(6, 6 - (int)((volume % volStep) > 0 ? (volume / volStep) + 1 : (volume / volStep))));
@@ -32,7 +32,6 @@ namespace Daldetia
         
         public void Update(GameTime gameTime)
         {
-            MainGame.inputManager.GetPointToScreen();
           
 
             int newposVol = posVolume;
@@ -41,7 +40,7 @@ namespace Daldetia
             if (this.Focused() && MainGame.inputManager.MouseButtonIsDown(MouseButtons.Left))
             {
                 float pointerOffset = (pos.X ) - (Position.X - (Origin.X)) +MainGame.mouseOffset.X;
-                newposVol = Math.Max(0,Math.Min(6, 6 - (int)(Math.Round(pointerOffset / lSection))));
+                newposVol = Math.Max(0,Math.Min(6, 6 - (int)(Math.Round(pointerOffset / sectionLength))));
 
             }
             if (newposVol != posVolume)

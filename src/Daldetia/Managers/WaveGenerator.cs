@@ -80,23 +80,23 @@ namespace Daldetia.Managers
 
 				for (int p = 0; p < enemyPoints.Count; p++)
 				{
-					PathPoint pnt = enemyPoints[p];
-					if (activePoints.Contains(pnt))
+					PathPoint point = enemyPoints[p];
+					if (activePoints.Contains(point))
 					{
-						pnt.Waves.Add(GetWave(w + 1, activePoints.Count));
+						point.Waves.Add(GetWave(w + 1, activePoints.Count));
 					}
 					else
-						pnt.Waves.Add(new Wave() { WaveItems = new WaveItem[] { } });
+						point.Waves.Add(new Wave() { WaveItems = new WaveItem[] { } });
 				}
 			}
 			if (bossUnitTypes.Count > 0)
 			{
 				foreach (EnemyUnitTypes item in bossUnitTypes)
 				{
-					PathPoint pnt = enemyPoints[MainGame.rnd.Next(0, enemyPoints.Count)];
-					List<WaveItem> wi = new List<WaveItem>(pnt.Waves[pnt.Waves.Count - 1].WaveItems);
-					wi.Add(new WaveItem() { Count = 1, CurrentSleep = BOSS_UNIT_SLEEP, UnitType = item, StartSleep = BOSS_UNIT_SLEEP });
-					pnt.Waves[pnt.Waves.Count - 1].WaveItems = wi.ToArray();
+					PathPoint point = enemyPoints[MainGame.rnd.Next(0, enemyPoints.Count)];
+					List<WaveItem> waveItems = new List<WaveItem>(point.Waves[point.Waves.Count - 1].WaveItems);
+					waveItems.Add(new WaveItem() { Count = 1, CurrentSleep = BOSS_UNIT_SLEEP, UnitType = item, StartSleep = BOSS_UNIT_SLEEP });
+					point.Waves[point.Waves.Count - 1].WaveItems = waveItems.ToArray();
 				}
 			}
 		}
@@ -113,27 +113,26 @@ namespace Daldetia.Managers
 			int bigCount = Math.Max(1, Math.Min(Math.Max(1, waveID + level.ParallelStartCountBig - startBigWave), parallelBig) / pointsCount);
 			if (waveID >= startSmallWave && smallUnitTypes.Count > 0)
 			{
-				int smallRandom = -1;
+				int lastSmallIndex = -1;
 				for (int p = 0; p < smallCount; p++)
 				{
-					int cnt = maxsmallunits;
 					int index = 0;
-					EnemyUnitTypes ut = smallUnitTypes[index];
+					EnemyUnitTypes unitType = smallUnitTypes[index];
 					if (p > 0 && smallUnitTypes.Count > 1)
 					{
 						do
 						{
 							index = MainGame.rnd.Next(0, smallUnitTypes.Count);
-						} while (smallRandom == index);
+						} while (lastSmallIndex == index);
 
-						ut = smallUnitTypes[index];
+						unitType = smallUnitTypes[index];
 					}
-					smallRandom = index;
+					lastSmallIndex = index;
 					WaveItem item = new WaveItem()
 					{
-						Count = cnt,
-						CurrentSleep = GetSleep(ut),
-						UnitType = ut
+						Count = maxsmallunits,
+						CurrentSleep = GetSleep(unitType),
+						UnitType = unitType
 					};
 					item.StartSleep = (int)((float)item.CurrentSleep / smallCount * p);
 					items.Add(item);
@@ -143,17 +142,16 @@ namespace Daldetia.Managers
 			{
 				for (int p = 0; p < mediumCount; p++)
 				{
-					int cnt = maxmediumunits;
-					EnemyUnitTypes ut = mediumUnitTypes[0];
+					EnemyUnitTypes unitType = mediumUnitTypes[0];
 					if (p > 0 && mediumUnitTypes.Count > 1)
 					{
-						ut = mediumUnitTypes[MainGame.rnd.Next(0, mediumUnitTypes.Count)];
+						unitType = mediumUnitTypes[MainGame.rnd.Next(0, mediumUnitTypes.Count)];
 					}
 					WaveItem item = new WaveItem()
 					{
-						Count = cnt,
-						CurrentSleep = GetSleep(ut),
-						UnitType = ut
+						Count = maxmediumunits,
+						CurrentSleep = GetSleep(unitType),
+						UnitType = unitType
 					};
 					item.StartSleep = (int)((float)item.CurrentSleep / mediumCount * p);
 					items.Add(item);
@@ -163,17 +161,16 @@ namespace Daldetia.Managers
 			{
 				for (int p = 0; p < flyCount; p++)
 				{
-					int cnt = maxflyunits;
-					EnemyUnitTypes ut = flyUnitTypes[0];
+					EnemyUnitTypes unitType = flyUnitTypes[0];
 					if (p > 0 && flyUnitTypes.Count > 1)
 					{
-						ut = flyUnitTypes[MainGame.rnd.Next(0, flyUnitTypes.Count)];
+						unitType = flyUnitTypes[MainGame.rnd.Next(0, flyUnitTypes.Count)];
 					}
 					WaveItem item = new WaveItem()
 					{
-						Count = cnt,
-						CurrentSleep = GetSleep(ut),
-						UnitType = ut
+						Count = maxflyunits,
+						CurrentSleep = GetSleep(unitType),
+						UnitType = unitType
 					};
 					item.StartSleep = (int)((float)item.CurrentSleep / flyCount * p);
 					items.Add(item);
@@ -183,17 +180,16 @@ namespace Daldetia.Managers
 			{
 				for (int p = 0; p < bigCount; p++)
 				{
-					int cnt = maxbigunits;
-					EnemyUnitTypes ut = bigUnitTypes[0];
+					EnemyUnitTypes unitType = bigUnitTypes[0];
 					if (p > 0 && bigUnitTypes.Count > 1)
 					{
-						ut = bigUnitTypes[MainGame.rnd.Next(0, bigUnitTypes.Count)];
+						unitType = bigUnitTypes[MainGame.rnd.Next(0, bigUnitTypes.Count)];
 					}
 					WaveItem item = new WaveItem()
 					{
-						Count = cnt,
-						CurrentSleep = GetSleep(ut),
-						UnitType = ut
+						Count = maxbigunits,
+						CurrentSleep = GetSleep(unitType),
+						UnitType = unitType
 					};
 					item.StartSleep = (int)((float)item.CurrentSleep / bigCount * p);
 					items.Add(item);

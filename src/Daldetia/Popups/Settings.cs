@@ -9,7 +9,7 @@ namespace Daldetia.Popups
         Slider musicVolume;
         Button btnBackToMap, btnRestart, btnAbout;
         Button btnMusic, btnSound;
-        Vector2 tempPosition;
+        Vector2 closeButtonPosition;
         public Settings()
             : base("Settings", null)
         {
@@ -18,7 +18,7 @@ namespace Daldetia.Popups
 
             soundVolume.setValue = SetSoundVolume;
             musicVolume.setValue = SetMusicVolume;
-tempPosition=btnClose.Position;
+closeButtonPosition=btnClose.Position;
             buttons.Add(btnSound = new Button(MainGame.content.Load<Texture2D>(@"Textures\General\soundico"),
                 null, null,
                 new Vector2(Origin.X - 480,soundVolume.Position.Y),
@@ -79,7 +79,7 @@ tempPosition=btnClose.Position;
             else
             {
                 btnClose.Title = "Close";
-                btnClose.Position = tempPosition;
+                btnClose.Position = closeButtonPosition;
                 btnRestart.isVisible = false;
                 btnBackToMap.isVisible = false;
             }

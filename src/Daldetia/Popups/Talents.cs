@@ -21,7 +21,7 @@ namespace Daldetia.Popups
 		private Sprite icoWizard;
 
 		private int totalStars;
-		private int getStars;
+		private int earnedStars;
 		private Vector2 starsPosition;
 		private Vector2 percentOffset = Vector2.Zero;
 		private Vector2 icoOffset = Vector2.Zero;
@@ -71,8 +71,8 @@ namespace Daldetia.Popups
 
 		private int GetFreeStars()
 		{
-			int currentStars = MainGame.gameStatusStorage.gameStatus.DamagePercent_WarriorTower + MainGame.gameStatusStorage.gameStatus.DamagePercent_ArcherTower + MainGame.gameStatusStorage.gameStatus.DamagePercent_BomberTower + MainGame.gameStatusStorage.gameStatus.DamagePercent_WizardTower;
-			return Math.Max(0, getStars - (currentStars * price));
+			int boughtTalents = MainGame.gameStatusStorage.gameStatus.DamagePercent_WarriorTower + MainGame.gameStatusStorage.gameStatus.DamagePercent_ArcherTower + MainGame.gameStatusStorage.gameStatus.DamagePercent_BomberTower + MainGame.gameStatusStorage.gameStatus.DamagePercent_WizardTower;
+			return Math.Max(0, earnedStars - (boughtTalents * price));
 		}
 
 		private void UpgradeWarrior()
@@ -109,7 +109,7 @@ namespace Daldetia.Popups
 
 		public override void Show()
 		{
-			MainGame.levelManager.GetTotalStars(out getStars, out totalStars);
+			MainGame.levelManager.GetTotalStars(out earnedStars, out totalStars);
 			base.Show();
 		}
 

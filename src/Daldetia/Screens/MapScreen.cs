@@ -22,7 +22,7 @@ namespace Daldetia.Screens
         private string starsString = "";
         private Vector2 starsStringPosition = Vector2.Zero;
         private Vector2 starStringOrigin = Vector2.Zero;
-        private Vector2 tempMapPosition = Vector2.Zero;
+        private Vector2 dragStartMapPosition = Vector2.Zero;
 
         private Vector2 btnScale = new Vector2(1.5f);
 
@@ -87,7 +87,7 @@ namespace Daldetia.Screens
 
             minimumScale = tempbg.Scale;
 
-            int totalStars = 0, gameTotalStars = 0;
+            int totalStars = 0, earnedStars = 0;
 
             levels = new List<MapLevel>();
             foreach (var level in MainGame.levelManager.levels.Levels)
@@ -114,7 +114,7 @@ namespace Daldetia.Screens
                 }
             }
 
-            MainGame.levelManager.GetTotalStars(out gameTotalStars, out totalStars);
+            MainGame.levelManager.GetTotalStars(out earnedStars, out totalStars);
 
             if (mapPosition == Vector2.Zero)
             {
@@ -148,7 +148,7 @@ namespace Daldetia.Screens
 
             jumpffect = new JumpScaleEffect(new Vector2(5), new Vector2(15));
 
-            starsString = string.Format("{0} / {1}", gameTotalStars, totalStars);
+            starsString = string.Format("{0} / {1}", earnedStars, totalStars);
             
             Vector2 starsStringSize = MainGame.bronicFont.MeasureString(starsString);
             starStringOrigin = starsStringSize/2;
@@ -240,16 +240,16 @@ namespace Daldetia.Screens
             {
                 Vector2 dragStartPoint = MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left);
 
-                if (tempMapPosition == Vector2.Zero)
+                if (dragStartMapPosition == Vector2.Zero)
                 {
-                    tempMapPosition = tempbg.Position;
+                    dragStartMapPosition = tempbg.Position;
                 }
-                tempbg.Position = tempMapPosition + MainGame.inputManager.GetPointToScreen() - dragStartPoint;
+                tempbg.Position = dragStartMapPosition + MainGame.inputManager.GetPointToScreen() - dragStartPoint;
                 CheckMapPosition();
             }
             else
             {
-                tempMapPosition = Vector2.Zero;
+                dragStartMapPosition = Vector2.Zero;
             }
 
             Vector2 scale = Vector2.One + (tempbg.Scale - minimumScale);

@@ -37,7 +37,7 @@ namespace Daldetia.Classes.Objects
         private double showTime;
         private float offset;
         private float alpha;
-        private float inc = 5;
+        private float slideSpeed = 5;
         private float leftX;
         private float rightX;
         private bool isVisible;
@@ -76,14 +76,14 @@ namespace Daldetia.Classes.Objects
 
                 if (offset > MainGame.fullScreenRectangle.Width - 400 && offset < MainGame.fullScreenRectangle.Width + 200)
                 {
-                    inc = 8;
+                    slideSpeed = 8;
                 }
                 else
                 {
-                    inc = 50;
+                    slideSpeed = 50;
                 }
 
-                offset += inc * (float)gameTime.ElapsedGameTime.TotalMilliseconds / 10;
+                offset += slideSpeed * (float)gameTime.ElapsedGameTime.TotalMilliseconds / 10;
 
                 bg1.Position = new Vector2(leftX + offset, bg1.Position.Y);
                 bg2.Position = new Vector2(rightX - offset, bg2.Position.Y);

@@ -114,7 +114,7 @@ namespace Daldetia.Classes.Physics
                                 }
                             }
                                 
-                            float range = currentUnit.GetDistanceToFinish();
+                            float unitDistanceToFinish = currentUnit.GetDistanceToFinish();
 
                             if ((tower.damegeType.HasFlag(DamageTypes.Arrow) && currentUnit.ArrowDefensePercent  < 100) ||
                                 (tower.damegeType.HasFlag(DamageTypes.Axe) && currentUnit.AxeDefensePercent < 100) ||
@@ -129,10 +129,10 @@ namespace Daldetia.Classes.Physics
                                 }
                                 else
                                 {
-                                    if (range < distanceToFinish)
+                                    if (unitDistanceToFinish < distanceToFinish)
                                     {
                                         enemyUnit = currentUnit;
-                                        distanceToFinish = range;
+                                        distanceToFinish = unitDistanceToFinish;
                                     }
                                 }
                             }

@@ -79,14 +79,14 @@ namespace Daldetia.Managers.Levels
 		}
 
 
-		public void GetTotalStars(out int _getStars, out int _totalStars)
+		public void GetTotalStars(out int _earnedStars, out int _totalStars)
 		{
-			_getStars = 0;
+			_earnedStars = 0;
 			_totalStars = 0;
 			
 			foreach (var lvl in MainGame.levelManager.levels.Levels)
 			{
-				_getStars += lvl.EasyStars + lvl.NormalStars + lvl.HardStars;
+				_earnedStars += lvl.EasyStars + lvl.NormalStars + lvl.HardStars;
 				_totalStars += 9;
 			}			
 		}

@@ -169,12 +169,12 @@ namespace Daldetia.Managers.Screen
 					var offsetStep = (int)(increment * direction * (delta * 100f));
 					var newOffset = offset - offsetStep;
 					Boolean isLeftLess = newOffset < centerSetScreen;
-					Boolean isRightLess = newOffset > hideSetScreen;
+					Boolean isRightGreater = newOffset > hideSetScreen;
 					if (isLeftLess)
 					{
 						offset = (int)centerSetScreen;
 					}
-					else if (isRightLess)
+					else if (isRightGreater)
 					{
 						offset = (int)hideSetScreen;
 					}

@@ -144,9 +144,9 @@ namespace Daldetia.Managers.Waves
 				{
 					if (waves[i].WaveItems[j].Count <= 0)
 					{
-						List<WaveItem> wv = new List<WaveItem>(waves[i].WaveItems);
-						wv.Remove(waves[i].WaveItems[j]);
-						waves[i].WaveItems = wv.ToArray();
+						List<WaveItem> waveItems = new List<WaveItem>(waves[i].WaveItems);
+						waveItems.Remove(waves[i].WaveItems[j]);
+						waves[i].WaveItems = waveItems.ToArray();
 					}
 					else 
 					{

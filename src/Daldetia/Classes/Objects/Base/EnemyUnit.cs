@@ -366,11 +366,11 @@ namespace Daldetia.Classes.Objects.Base
 
             if (!isStatic)
             {
-                Vector2 v = Speed * (
+                Vector2 velocity = Speed * (
                         Acceleration != 0 ? Acceleration : 1
                     ) * (MainGame.world == null ? 1 : GameScreen.gameSpeed);
 
-                Position += v / (freeze == 0 ? 1 : freeze);
+                Position += velocity / (freeze == 0 ? 1 : freeze);
             }
 
             Sprite.Effect = Speed.X < 0 ? SpriteEffects.FlipHorizontally : SpriteEffects.None;

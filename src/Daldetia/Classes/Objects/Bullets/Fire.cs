@@ -48,8 +48,8 @@ namespace Daldetia.Classes.Objects.Bullets
         /// </summary>
         public override void Explossion(Vector2 position)
         {
-            FireExplosion exp = new FireExplosion(_enemyUnit.GetBulletPoss);
-            MainGame.world.allObjects.Add(exp);
+            FireExplosion explosion = new FireExplosion(_enemyUnit.GetBulletPoss);
+            MainGame.world.allObjects.Add(explosion);
         }
 
         /// <summary>

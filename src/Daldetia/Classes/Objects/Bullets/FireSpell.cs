@@ -56,8 +56,8 @@ namespace Daldetia.Classes.Objects.Bullets
         /// </summary>
         public override void Explossion(Vector2 position)
         {
-            BombExplosion exp = new BombExplosion(position) { scale = new Vector2(3f) };
-            MainGame.world.allObjects.Add(exp);
+            BombExplosion explosion = new BombExplosion(position) { scale = new Vector2(3f) };
+            MainGame.world.allObjects.Add(explosion);
         }
 
         /// <summary>

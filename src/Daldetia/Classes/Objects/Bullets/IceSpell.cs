@@ -56,8 +56,8 @@ namespace Daldetia.Classes.Objects.Bullets
         /// </summary>
         public override void Explossion(Vector2 position)
         {
-            MagicExplosion exp = new MagicExplosion(position) { scale = new Vector2(4f) };
-            MainGame.world.allObjects.Add(exp);
+            MagicExplosion explosion = new MagicExplosion(position) { scale = new Vector2(4f) };
+            MainGame.world.allObjects.Add(explosion);
         }
 
         /// <summary>

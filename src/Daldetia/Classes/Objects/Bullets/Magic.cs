@@ -30,8 +30,8 @@ namespace Daldetia.Classes.Objects.Bullets
         /// </summary>
         public override void Explossion(Vector2 position)
         {
-            MagicExplosion exp = new MagicExplosion(this.position);
-            MainGame.world.allObjects.Add(exp);
+            MagicExplosion explosion = new MagicExplosion(this.position);
+            MainGame.world.allObjects.Add(explosion);
         }
 
         /// <summary>

@@ -117,8 +117,8 @@ namespace Daldetia.Classes.Objects.Towers
         /// <param name="level">текущий уровень</param>
         public override float GetLevelUpDamage(int level)
         {
-            float res = DAMAGE * level;
-            return res + res * MainGame.gameStatusStorage.gameStatus.DamagePercent_WarriorTower / 100f;
+            float damage = DAMAGE * level;
+            return damage + damage * MainGame.gameStatusStorage.gameStatus.DamagePercent_WarriorTower / 100f;
         }
 
         /// <summary>
