@@ -82,7 +82,7 @@ namespace Daldetia.Popups
             btnEasyMode.textBorderColor = MainGame.BulgedTextColor;
 
             buttons.Add(btnNormalMode = new Button(MainGame.content.Load<Texture2D>(@"Textures\Map\btnNormalDefault"), null, null, new Vector2(Origin.X + 450, Origin.Y - 150), null, null, null, null, "", this));
-            btnNormalMode.click = new Button.CLick(PlayMedium);
+            btnNormalMode.click = new Button.CLick(PlayNormal);
             btnNormalMode.activeTextColor = MainGame.TextBorderColor;
             btnNormalMode.defaultTextColor = MainGame.TextBorderColor;
             btnNormalMode.textBorderColor = MainGame.BulgedTextColor;
@@ -109,7 +109,7 @@ namespace Daldetia.Popups
             Play(GameDifficulty.Easy);
         }
 
-        public void PlayMedium()
+        public void PlayNormal()
         {
             Play(GameDifficulty.Normal);
         }
