@@ -92,7 +92,7 @@ namespace Daldetia
 			   bool clicked = MainGame.inputManager.MouseButtonWasClicked(MouseButtons.Left);
 			   bool back = MainGame.inputManager.KeyWasPressed(Keys.Escape);
                 
-			   if ((!inRectangle && clicked!=false) || back )
+			   if ((!inRectangle && clicked) || back )
 			   {
 				   Hide();
 			   }

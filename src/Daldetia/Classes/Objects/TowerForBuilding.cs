@@ -30,7 +30,7 @@ namespace Daldetia.Classes.Objects
                 this.isVisible = !((point.X + point.Y) == 0f);
                 this.tower.Position = position;
                 this.tower.BuildIsPossible = true;
-                if (this.tower.BuildIsPossible && !MainGame.world.grid.CheckCell(this.tower.Position))
+                if (!MainGame.world.grid.CheckCell(this.tower.Position))
                 {
                     this.tower.BuildIsPossible = false;
                 }

@@ -100,7 +100,7 @@ namespace Daldetia.Classes.Physics
                     {
                         float distance = Vector2.Distance(tower.Position, currentUnit.Position);
 
-                        if (tower.AtackRadius > distance && tower != null)
+                        if (tower.AtackRadius > distance)
                         {
                             if (tower.enemyUnit != null && tower.enemyUnit is EnemyUnit)
                             {

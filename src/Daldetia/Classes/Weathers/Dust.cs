@@ -35,8 +35,6 @@ namespace Daldetia.Classes.Weathers
             
             particle.speed = this.speed + new Vector2(0, -1f / random.Next(2,3));
 
-            particle.Scale = new Vector2(0.2f);
-
             particle.swayAngleIncrement = 3f / random.Next(1, 10);
             particle.alphaIncrement = -0.1f / random.Next(10, 50);            
 

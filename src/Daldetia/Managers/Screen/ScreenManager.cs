@@ -160,7 +160,6 @@ namespace Daldetia.Managers.Screen
 					nextScreen.Initialize();
 					nextScreen.Update(gameTime);
 					activeScreen = nextScreen;
-					delta = 0;
 					changeScreen = false;
 					sleep = 1000;
 				}

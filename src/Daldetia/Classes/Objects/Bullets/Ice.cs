@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
 using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
-using Microsoft.Xna.Framework.Media;
 
 namespace Daldetia.Classes.Objects.Bullets
 {

@@ -10,7 +10,6 @@ using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
 using Daldetia.Classes.Objects.Explosion;
 using Daldetia.Managers.Particles;
-using Microsoft.Xna.Framework.Media;
 
 namespace Daldetia.Classes.Objects.Bullets
 {

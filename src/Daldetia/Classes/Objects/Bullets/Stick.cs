@@ -6,7 +6,6 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using Daldetia.Classes.Enums;
-using Microsoft.Xna.Framework.Media;
 using Daldetia.Managers;
 using Daldetia.Classes.Objects.Base;
 using Daldetia.Classes.Objects.Explosion;

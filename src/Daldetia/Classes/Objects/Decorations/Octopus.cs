@@ -12,7 +12,6 @@ namespace Daldetia.Classes.Objects.Decorations
             frameCount = 4;
             scaleFactor = new Vector2(2f, 2f);
             frame = MainGame.rnd.Next(0, frameCount);
-            offset = _offset;
 
             texture = MainGame.content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Textures\\General\\octopus");
             origin = frameSize / 2;

@@ -54,7 +54,7 @@ namespace Daldetia.Classes.Objects.Decorations
 
                 if (particle.sprite.Position.Y < distance)
                 {
-                    particle.sprite.Position = new Vector2(particles[i].sprite.Position.X, 0);
+                    particle.sprite.Position = new Vector2(particle.sprite.Position.X, 0);
                     particle.sprite.Alpfa = 0f;
                     particle.sprite.Scale = scale;
 

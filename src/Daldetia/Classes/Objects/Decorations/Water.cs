@@ -12,7 +12,6 @@ namespace Daldetia.Classes.Objects.Decorations
             frameCount = 3;
             scaleFactor = new Vector2(1.8f, 1.8f);
             frame = MainGame.rnd.Next(0, frameCount);
-            offset = _offset;
             texture = MainGame.content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Textures\\General\\water");
             origin = frameSize / 2;
         }
