@@ -551,9 +551,7 @@ namespace Daldetia.Classes
 
                     if(item is EnemyUnit)
                     {
-                        var enemyUnit = item as EnemyUnit;
-
-                        unitsList.Remove(enemyUnit);
+                        unitsList.Remove(item as EnemyUnit);
 
                         waveManager.unitsOnArea--;
                     }

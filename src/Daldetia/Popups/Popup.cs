@@ -92,8 +92,7 @@ namespace Daldetia
         {
             if (visible)
             {
-                bool back = MainGame.inputManager.KeyWasPressed(Keys.Escape);
-                if (back == true)
+                if (MainGame.inputManager.KeyWasPressed(Keys.Escape))
                 {
                     MainGame.inputManager.Clear();
                     Hide();

@@ -150,8 +150,7 @@ namespace Daldetia.Screens
 
             starsString = string.Format("{0} / {1}", earnedStars, totalStars);
             
-            Vector2 starsStringSize = MainGame.bronicFont.MeasureString(starsString);
-            starStringOrigin = starsStringSize/2;
+            starStringOrigin = MainGame.bronicFont.MeasureString(starsString) / 2;
 
             starsStringPosition = starBackground.Position + new Vector2(20, 0);
 

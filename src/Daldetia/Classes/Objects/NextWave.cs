@@ -18,8 +18,7 @@ namespace Daldetia.Classes.Objects
                 titleOrigin = new Vector2();
                 if (!string.IsNullOrEmpty(Title))
                 {
-                    Vector2 size = MainGame.bronicFont.MeasureString(Title);
-                    titleOrigin = size / 2;
+                    titleOrigin = MainGame.bronicFont.MeasureString(Title) / 2;
                 }
             }
         }

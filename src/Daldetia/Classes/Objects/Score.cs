@@ -35,8 +35,7 @@ namespace Daldetia.Classes.Objects
                 showTime = gameTime.TotalGameTime.TotalMilliseconds;
             }
 
-            Vector2 size = MainGame.bronicMediumFont.MeasureString(score.ToString());
-            origin = size / 2;
+            origin = MainGame.bronicMediumFont.MeasureString(score.ToString()) / 2;
 
             position -= speed * (float)gameTime.ElapsedGameTime.TotalSeconds;
 

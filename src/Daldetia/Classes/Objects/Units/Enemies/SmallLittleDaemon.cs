@@ -29,8 +29,7 @@ namespace Daldetia.Classes.Objects.Units.Enemies
             FireDefensePercent = 0;
             IceDefensePercent = 0;
 
-            int random = MainGame.rnd.Next(0, 20);
-            if (random == 5)
+            if (MainGame.rnd.Next(0, 20) == 5)
             {
                 this.Sprite.Texture = 
                     content.Load<Texture2D>(@"Textures\Game\Units\smallLittleDaemon4");
