@@ -145,8 +145,8 @@ namespace Daldetia
                             {
                                 if (jumpEffect.Finished())
                                 {
-                                    Vector2 buttonPoint = MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left);
-                                    if (Rectangle.Contains(buttonPoint))
+                                    Vector2 pressStartPoint = MainGame.inputManager.MouseButtonStartPoint(MouseButtons.Left);
+                                    if (Rectangle.Contains(pressStartPoint))
                                     {
                                         click();
                                     }

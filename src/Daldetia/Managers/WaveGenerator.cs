@@ -42,22 +42,22 @@ namespace Daldetia.Managers
 			parallelMedium = level.ParallelMedium;
 			parallelBig = level.ParallelBig;
 			parallelFly = level.ParallelFly;
-			foreach (EnemyUnitTypes item in level.UnitTypes)
+			foreach (EnemyUnitTypes unitType in level.UnitTypes)
 			{
-				if (item.ToString().ToLower().IndexOf("small") == 0)
-					smallUnitTypes.Add(item);
+				if (unitType.ToString().ToLower().IndexOf("small") == 0)
+					smallUnitTypes.Add(unitType);
 
-				if (item.ToString().ToLower().IndexOf("medium") == 0)
-					mediumUnitTypes.Add(item);
+				if (unitType.ToString().ToLower().IndexOf("medium") == 0)
+					mediumUnitTypes.Add(unitType);
 
-				if (item.ToString().ToLower().IndexOf("big") == 0)
-					bigUnitTypes.Add(item);
+				if (unitType.ToString().ToLower().IndexOf("big") == 0)
+					bigUnitTypes.Add(unitType);
 
-				if (item.ToString().ToLower().IndexOf("boss") == 0)
-					bossUnitTypes.Add(item);
+				if (unitType.ToString().ToLower().IndexOf("boss") == 0)
+					bossUnitTypes.Add(unitType);
 
-				if (item.ToString().ToLower().IndexOf("fly") == 0)
-					flyUnitTypes.Add(item);
+				if (unitType.ToString().ToLower().IndexOf("fly") == 0)
+					flyUnitTypes.Add(unitType);
 			}
 
 			for (int p = 0; p < enemyPoints.Count; p++)
@@ -91,11 +91,11 @@ namespace Daldetia.Managers
 			}
 			if (bossUnitTypes.Count > 0)
 			{
-				foreach (EnemyUnitTypes item in bossUnitTypes)
+				foreach (EnemyUnitTypes unitType in bossUnitTypes)
 				{
 					PathPoint point = enemyPoints[MainGame.rnd.Next(0, enemyPoints.Count)];
 					List<WaveItem> waveItems = new List<WaveItem>(point.Waves[point.Waves.Count - 1].WaveItems);
-					waveItems.Add(new WaveItem() { Count = 1, CurrentSleep = BOSS_UNIT_SLEEP, UnitType = item, StartSleep = BOSS_UNIT_SLEEP });
+					waveItems.Add(new WaveItem() { Count = 1, CurrentSleep = BOSS_UNIT_SLEEP, UnitType = unitType, StartSleep = BOSS_UNIT_SLEEP });
 					point.Waves[point.Waves.Count - 1].WaveItems = waveItems.ToArray();
 				}
 			}

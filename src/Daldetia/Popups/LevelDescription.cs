@@ -21,7 +21,7 @@ namespace Daldetia.Popups
         private Rectangle nameRectangle = Rectangle.Empty;
         private Rectangle descriptionRectangle = Rectangle.Empty;
         private Rectangle difficultyRectangle = Rectangle.Empty;
-        private Vector2 iconPosition = new Vector2(100, - 27);
+        private Vector2 iconOffset = new Vector2(100, - 27);
         private int lvlID = -1;
 
         private Button btnBack;
@@ -173,9 +173,9 @@ namespace Daldetia.Popups
 
         public override void Update(GameTime gameTime)
         {
-            btnEasyMode.SetIcon(MainGame.content.Load<Texture2D>(string.Format(@"Textures\Game\General\threestar{0}", level.EasyStars)), null, null, btnEasyMode.Position + iconPosition);
-            btnNormalMode.SetIcon(MainGame.content.Load<Texture2D>(string.Format(@"Textures\Game\General\threestar{0}", level.NormalStars)), null, null, btnNormalMode.Position + iconPosition);
-            btnHardMode.SetIcon(MainGame.content.Load<Texture2D>(string.Format(@"Textures\Game\General\threestar{0}", level.HardStars)), null, null, btnHardMode.Position + iconPosition);
+            btnEasyMode.SetIcon(MainGame.content.Load<Texture2D>(string.Format(@"Textures\Game\General\threestar{0}", level.EasyStars)), null, null, btnEasyMode.Position + iconOffset);
+            btnNormalMode.SetIcon(MainGame.content.Load<Texture2D>(string.Format(@"Textures\Game\General\threestar{0}", level.NormalStars)), null, null, btnNormalMode.Position + iconOffset);
+            btnHardMode.SetIcon(MainGame.content.Load<Texture2D>(string.Format(@"Textures\Game\General\threestar{0}", level.HardStars)), null, null, btnHardMode.Position + iconOffset);
 
             if (lvlID != level.ID || preview == null || preview.IsDisposed)
             {

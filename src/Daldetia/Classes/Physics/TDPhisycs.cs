@@ -44,21 +44,21 @@ namespace Daldetia.Classes.Physics
             if (enemyUnit.pathPointID > 0 && !enemyUnit.NeedRemove)
             {
                  //Get the current point.
-                 var pathList = world.pathManager.Path;
+                 var path = world.pathManager.Path;
 
-                 if (pathList.Count > 0)
+                 if (path.Count > 0)
                  {
-                     Managers.Levels.PathPoint currentPoint = pathList[enemyUnit.pathPointID];
+                     Managers.Levels.PathPoint currentPoint = path[enemyUnit.pathPointID];
 
                      //Get distance to this point...	
-                     float toHit = Vector2.Distance(currentPoint.Position, enemyUnit.Position - enemyUnit.PositionOffset);
-                     if (toHit < 5.0f)
+                     float distanceToPoint = Vector2.Distance(currentPoint.Position, enemyUnit.Position - enemyUnit.PositionOffset);
+                     if (distanceToPoint < 5.0f)
                      {
                          //We are at the next point, so get the next point.
                          int nextID = currentPoint.GetNextID();
-                         if (pathList.ContainsKey(nextID) && nextID != enemyUnit.pathPointID)
+                         if (path.ContainsKey(nextID) && nextID != enemyUnit.pathPointID)
                          {
-                             Managers.Levels.PathPoint nextPoint = pathList[nextID];
+                             Managers.Levels.PathPoint nextPoint = path[nextID];
 
                              //Update current point.
                              enemyUnit.pathPointID = nextPoint.ID;

@@ -337,8 +337,7 @@ namespace Daldetia.Classes.Objects.Base
             {
                 if (Sprite.Alpfa == 0)
                 {
-                    UnitCreation explosion = new UnitCreation(Position + new Vector2(0, 1));
-                    MainGame.world.allObjects.Add(explosion);
+                    MainGame.world.allObjects.Add(new UnitCreation(Position + new Vector2(0, 1)));
                     MainGame.audioManager.PlaySound("portal");
                 }
                 Sprite.Alpfa += 0.025f;

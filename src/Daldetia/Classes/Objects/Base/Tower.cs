@@ -162,8 +162,7 @@ namespace Daldetia.Classes.Objects.Base
 
                 lvlUp = true;
 
-            TowerUpgrade explosion = new TowerUpgrade(Position + new Vector2(0, 1));
-            MainGame.world.allObjects.Add(explosion);
+            MainGame.world.allObjects.Add(new TowerUpgrade(Position + new Vector2(0, 1)));
 
             MainGame.audioManager.PlaySound("upgrade");
             }

@@ -12,7 +12,7 @@ using Daldetia.Classes.Objects.Base;
 
 namespace Daldetia.Classes.Objects.Bullets
 {
-    #region AxeBullet
+    #region DoubleAxe
 
     public class DoubleAxe : Bullet
     {
@@ -41,6 +41,6 @@ namespace Daldetia.Classes.Objects.Bullets
         }
     }
 
-    #endregion AxeBullet
+    #endregion DoubleAxe
 
 }

@@ -31,7 +31,7 @@ namespace Daldetia.Classes.Objects.General
         private Vector2 startPoint = Vector2.Zero;
 
         private double arrowInterval = 100;
-        private double arrowLastTime = 100;
+        private double arrowTimeLeft = 100;
 
         public WavePath()
         {
@@ -97,17 +97,17 @@ namespace Daldetia.Classes.Objects.General
                     arrows[0].Position = arrows[0].Position + arrows[0].Speed * acceleration;
                 }
 
-                if (arrowLastTime <= 0)
+                if (arrowTimeLeft <= 0)
                 {
                     for (int i = arrows.Count - 1; i >= 1; i--)
                     {
                         arrows[i].Position = arrows[i - 1].Position;
                         arrows[i].angle = arrows[i - 1].angle;
                     }
-                    arrowLastTime = arrowInterval;
+                    arrowTimeLeft = arrowInterval;
                 }
 
-                arrowLastTime -= gameTime.ElapsedGameTime.TotalMilliseconds;
+                arrowTimeLeft -= gameTime.ElapsedGameTime.TotalMilliseconds;
             }
         }
 
