@@ -208,13 +208,13 @@ namespace Daldetia.Classes.Objects.Base
         /// <summary>
         /// Оживление юнита
         /// </summary>
-        /// <param name="startpoindID">ID стартовой точки в пути</param>
-        public void Go(int startpoindID = 1, float offset = 0)
+        /// <param name="startPointId">ID стартовой точки в пути</param>
+        public void Go(int startPointId = 1, float offset = 0)
         {
             Dictionary<int, PathPoint> path = MainGame.world.pathManager.Path;
             if (path.Count > 0)
             {
-                pathPointID = path[startpoindID].GetNextID();
+                pathPointID = path[startPointId].GetNextID();
 
                 Speed = Vector2.Normalize(path[pathPointID].Position - Position);
                 Position += PositionOffset;

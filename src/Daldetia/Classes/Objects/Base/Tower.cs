@@ -123,7 +123,6 @@ namespace Daldetia.Classes.Objects.Base
             Sprite = new Sprite(_towerTexture, null, null, frameSize, null);
 
             this.AtackRadius = 230;
-            this.MaxLevel = 3;
         }
 
         public override void Build()
