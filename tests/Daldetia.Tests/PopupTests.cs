@@ -118,7 +118,7 @@ namespace Daldetia.Tests
             {
                 driver.Frames(1); // the overlay moves its buttons to y = 100 in its first frame
                 var help = Get<Help>();
-                driver.ClickUntil(MainGame.menu.btnHepl, () => help.visible);
+                driver.ClickUntil(MainGame.menu.btnHelp, () => help.visible);
                 Button daemons = help.buttons[1], humans = help.buttons[2], chapters = help.buttons[3], helpMark = help.buttons[4];
                 Assert.True(daemons.isActive);
 

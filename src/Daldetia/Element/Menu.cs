@@ -7,7 +7,7 @@ namespace Daldetia
     public class Menu : Sprite
     {
         public Button btnSettings;
-        public Button btnHepl;
+        public Button btnHelp;
         public Button btnTalents;
 
         [System.Flags]
@@ -36,7 +36,7 @@ namespace Daldetia
                                           new Vector2(MainGame.fullScreenRectangle.X + MainGame.fullScreenRectangle.Width - 100 * buttonScale.X, 120 * buttonScale.Y), null, null, null, null, string.Empty, null, true, true,
                                           buttonScale);
 
-            btnHepl = new Button(MainGame.content.Load<Texture2D>(@"Textures\General\btnHelpDefault"), MainGame.content.Load<Texture2D>(@"Textures\General\btnHelpFocused"), null,
+            btnHelp = new Button(MainGame.content.Load<Texture2D>(@"Textures\General\btnHelpDefault"), MainGame.content.Load<Texture2D>(@"Textures\General\btnHelpFocused"), null,
                                           new Vector2(btnSettings.Position.X - 120 * buttonScale.X, 120 * buttonScale.Y), null, null, null, null, string.Empty, null, true, true,
                                           buttonScale);
 
@@ -49,7 +49,7 @@ namespace Daldetia
             #region Initialize events
 
             btnSettings.click = this.SettingsClick;
-            btnHepl.click = this.HelpClick;
+            btnHelp.click = this.HelpClick;
             btnTalents.click = this.TalentsClick;
 
             #endregion
@@ -93,10 +93,10 @@ namespace Daldetia
             if(this.menuType.HasFlag(MenuType.UserMenu))
             {
                 btnSettings.Update(gameTime);
-                btnHepl.Update(gameTime);
+                btnHelp.Update(gameTime);
 
                 btnSettings.Position = new Vector2(btnSettings.Position.X, topPosition);
-                btnHepl.Position = new Vector2(btnHepl.Position.X, topPosition);
+                btnHelp.Position = new Vector2(btnHelp.Position.X, topPosition);
             }
             
             if(this.menuType.HasFlag(MenuType.LeftMenu))
@@ -113,7 +113,7 @@ namespace Daldetia
             if(this.menuType.HasFlag(MenuType.UserMenu))
             {
                 btnSettings.Draw(gameTime);
-                btnHepl.Draw(gameTime);
+                btnHelp.Draw(gameTime);
             }
             
             if(this.menuType.HasFlag(MenuType.LeftMenu))

@@ -41,7 +41,7 @@ namespace Daldetia.Screens
 
         List<MapLevel> levels;
         
-        JumpScaleEffect jumpffect;
+        JumpScaleEffect jumpEffect;
         private Sprite gameStars;
         private Vector2 minimumScale = Vector2.One;
 
@@ -146,7 +146,7 @@ namespace Daldetia.Screens
 
             btnBack.click = BackClick;
 
-            jumpffect = new JumpScaleEffect(new Vector2(5), new Vector2(15));
+            jumpEffect = new JumpScaleEffect(new Vector2(5), new Vector2(15));
 
             starsString = string.Format("{0} / {1}", earnedStars, totalStars);
             
@@ -255,7 +255,7 @@ namespace Daldetia.Screens
             foreach (var level in levels)
             {
                 level.Scale = scale;
-                level.PositionUpdate(tempbg, jumpffect);
+                level.PositionUpdate(tempbg, jumpEffect);
             }
 
             for (int i = 0; i < aniDecorations.Count; i++)
@@ -273,10 +273,10 @@ namespace Daldetia.Screens
             clouds.Update(gameTime, offsetPosition, tempbg.Scale);
             birds.Update(gameTime, offsetPosition, tempbg.Scale);
 
-            if(jumpffect.Finished())
-                jumpffect.Run(50, true);
+            if(jumpEffect.Finished())
+                jumpEffect.Run(50, true);
 
-            jumpffect.Update(gameTime);
+            jumpEffect.Update(gameTime);
 
             base.Update(gameTime);
         }

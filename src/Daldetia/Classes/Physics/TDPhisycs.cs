@@ -116,12 +116,12 @@ namespace Daldetia.Classes.Physics
                                 
                             float unitDistanceToFinish = currentUnit.GetDistanceToFinish();
 
-                            if ((tower.damegeType.HasFlag(DamageTypes.Arrow) && currentUnit.ArrowDefensePercent  < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Axe) && currentUnit.AxeDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Bomb) && currentUnit.BombDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Magic) && currentUnit.MagicDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Fire) && currentUnit.FireDefensePercent < 100) ||
-                                (tower.damegeType.HasFlag(DamageTypes.Ice) && currentUnit.IceDefensePercent < 100))
+                            if ((tower.damageType.HasFlag(DamageTypes.Arrow) && currentUnit.ArrowDefensePercent  < 100) ||
+                                (tower.damageType.HasFlag(DamageTypes.Axe) && currentUnit.AxeDefensePercent < 100) ||
+                                (tower.damageType.HasFlag(DamageTypes.Bomb) && currentUnit.BombDefensePercent < 100) ||
+                                (tower.damageType.HasFlag(DamageTypes.Magic) && currentUnit.MagicDefensePercent < 100) ||
+                                (tower.damageType.HasFlag(DamageTypes.Fire) && currentUnit.FireDefensePercent < 100) ||
+                                (tower.damageType.HasFlag(DamageTypes.Ice) && currentUnit.IceDefensePercent < 100))
                             {
                                 if (tower.RandomAtack)
                                 {

@@ -49,7 +49,7 @@ namespace Daldetia.Classes.Objects.Base
 
         public List<int> randomunits = new List<int>();
 
-        public DamageTypes damegeType;
+        public DamageTypes damageType;
 
         public float Damage
         {
@@ -196,7 +196,7 @@ namespace Daldetia.Classes.Objects.Base
                     unit.Damage = this.Damage;
                     unit.Level = this.Level;
                     unit.Position = unit.Position - unitMatrix[units.Count] + this.Position;
-                    unit.damegeType = damegeType;
+                    unit.damageType = damageType;
 
                     lock (units)
                     {
@@ -212,7 +212,7 @@ namespace Daldetia.Classes.Objects.Base
             unit.AttackSleep = this.AttackSleep;
             unit.Damage = this.Damage;
             unit.Level = this.Level;
-            unit.damegeType = damegeType;
+            unit.damageType = damageType;
 
             return unit;
         }

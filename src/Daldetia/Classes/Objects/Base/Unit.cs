@@ -6,7 +6,7 @@ namespace Daldetia.Classes.Objects.Base
 {
 	public class Unit : Classes.Physics.Shape
 	{
-		public DamageTypes damegeType = DamageTypes.All;
+		public DamageTypes damageType = DamageTypes.All;
 		#region Properties
 		public float Damage { get; set; }
 		#endregion

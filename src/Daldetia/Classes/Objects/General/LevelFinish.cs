@@ -12,7 +12,7 @@ namespace Daldetia.Classes.Objects.General
 
         private int stars;
         private Sprite bgSprite;
-        private JumpScaleEffect jumpffect;
+        private JumpScaleEffect jumpEffect;
         private Star bgStar;
 
         private Vector2 scaleDefault = new Vector2(2);
@@ -36,7 +36,7 @@ namespace Daldetia.Classes.Objects.General
 
             weather = new Cinder();
             bgStar = new Star(MainGame.ScreenOrigin, new Vector2(8));
-            jumpffect = new JumpScaleEffect(bgSprite.Scale, bgSprite.Scale + new Vector2(0.02f));
+            jumpEffect = new JumpScaleEffect(bgSprite.Scale, bgSprite.Scale + new Vector2(0.02f));
 
             starSprites = new List<Sprite>();
             for (int i = 0; i < 3; i++)
@@ -63,11 +63,11 @@ namespace Daldetia.Classes.Objects.General
 
         public void Update(GameTime gameTime)
         {
-            if (jumpffect.Finished())
+            if (jumpEffect.Finished())
             {
-                jumpffect.Run(0.05f, true);
+                jumpEffect.Run(0.05f, true);
             }
-            bgSprite.Scale = jumpffect.Update(gameTime);
+            bgSprite.Scale = jumpEffect.Update(gameTime);
 
             if (MainGame.inputManager.MouseButtonWasClicked(Managers.Input.MouseButtons.Left))
             {

@@ -36,7 +36,7 @@ namespace Daldetia.Classes.Objects.Towers
             Damage = DAMAGE;
             MaxLevel = AvailableLevel;
             Name = unitType.Name;
-            damegeType = Daldetia.Enums.DamageTypes.Arrow;
+            damageType = Daldetia.Enums.DamageTypes.Arrow;
 
         }
 

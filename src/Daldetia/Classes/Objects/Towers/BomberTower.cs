@@ -35,7 +35,7 @@ namespace Daldetia.Classes.Objects.Towers
             Damage = DAMAGE;
             MaxLevel = AvailableLevel;
             Name = unitType.Name;
-            damegeType = Daldetia.Enums.DamageTypes.Bomb;
+            damageType = Daldetia.Enums.DamageTypes.Bomb;
 
         }
 

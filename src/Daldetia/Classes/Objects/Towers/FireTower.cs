@@ -32,7 +32,7 @@ namespace Daldetia.Classes.Objects.Towers
             frameSize = new Vector2(198, 234);
             frameOrigin = frameSize / 2 + new Vector2(0, 46);
 
-            damegeType = DamageTypes.Fire;
+            damageType = DamageTypes.Fire;
         }
 
         #endregion
@@ -111,7 +111,7 @@ namespace Daldetia.Classes.Objects.Towers
             if (currentsleep <= 0 && enemyUnit.atackPeriodTime <= 0)
             {
                 MainGame.world.bullets.Fire(
-                    new Fire(Position - new Vector2(0, 130), enemyUnit) { damage = this.Damage, damageType = damegeType });
+                    new Fire(Position - new Vector2(0, 130), enemyUnit) { damage = this.Damage, damageType = this.damageType });
                 currentsleep = AttackSleep;
             }
             else

@@ -28,7 +28,7 @@ namespace Daldetia.Classes.Objects.Towers
             Name = "Ice Tower";
             priceStep = 2;
 
-            damegeType = DamageTypes.Ice;
+            damageType = DamageTypes.Ice;
 
             // Задание положения для спрайта
             frameSize = new Vector2(198, 234);
@@ -101,7 +101,7 @@ namespace Daldetia.Classes.Objects.Towers
             if (currentsleep <= 0 && enemyUnit.atackPeriodTime <= 0d)
             {
                 MainGame.world.bullets.Fire(
-                    new Ice(Position - new Vector2(0, 130), enemyUnit) { damage = this.Damage, damageType = damegeType });
+                    new Ice(Position - new Vector2(0, 130), enemyUnit) { damage = this.Damage, damageType = this.damageType });
                 currentsleep = AttackSleep;
             }
             else

@@ -72,7 +72,7 @@ namespace Daldetia.Classes.Objects.Towers
             MaxLevel = AvailableLevel;
             Name = unitType.Name;
 
-            damegeType = DamageTypes.Axe;
+            damageType = DamageTypes.Axe;
         }
 
         #endregion

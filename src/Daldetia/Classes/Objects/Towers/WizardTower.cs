@@ -73,7 +73,7 @@ namespace Daldetia.Classes.Objects.Towers
             MaxLevel = AvailableLevel;
             Name = unitType.Name;
 
-            damegeType = DamageTypes.Magic;
+            damageType = DamageTypes.Magic;
         }
 
         #endregion

@@ -19,7 +19,7 @@ namespace Daldetia.Classes.Objects.Units.Main
 
         public override void Shot(EnemyUnit enemyUnit)
         {
-            MainGame.world.bullets.Fire(new Arrow(Position, enemyUnit) { damage = Damage, damageType = damegeType});
+            MainGame.world.bullets.Fire(new Arrow(Position, enemyUnit) { damage = Damage, damageType = this.damageType});
             base.Shot(enemyUnit);
         }
     }

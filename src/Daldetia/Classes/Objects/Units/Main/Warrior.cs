@@ -22,13 +22,13 @@ namespace Daldetia.Classes.Objects.Units.Main
             switch (Level)
             {
                 case 1:
-                    MainGame.world.bullets.Fire(new Stick(Position, enemyUnit) { damage = Damage, damageType = damegeType });
+                    MainGame.world.bullets.Fire(new Stick(Position, enemyUnit) { damage = Damage, damageType = this.damageType });
                     break;
                 case 2:
-                    MainGame.world.bullets.Fire(new Axe(Position, enemyUnit) { damage = Damage, damageType = damegeType });
+                    MainGame.world.bullets.Fire(new Axe(Position, enemyUnit) { damage = Damage, damageType = this.damageType });
                     break;
                 case 3:
-                    MainGame.world.bullets.Fire(new DoubleAxe(Position, enemyUnit) { damage = Damage, damageType = damegeType });
+                    MainGame.world.bullets.Fire(new DoubleAxe(Position, enemyUnit) { damage = Damage, damageType = this.damageType });
                     break;
             }
 

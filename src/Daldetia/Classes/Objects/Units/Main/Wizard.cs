@@ -20,7 +20,7 @@ namespace Daldetia.Classes.Objects.Units.Main
 
         public override void Shot(EnemyUnit enemyUnit)
         {
-            MainGame.world.bullets.Fire(new Magic(Position, enemyUnit) { damage = Damage, damageType = damegeType });
+            MainGame.world.bullets.Fire(new Magic(Position, enemyUnit) { damage = Damage, damageType = this.damageType });
             base.Shot(enemyUnit);
         }
     }
