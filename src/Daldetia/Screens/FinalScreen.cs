@@ -15,7 +15,7 @@ namespace Daldetia.Screens
 		private string titleTHEEND = "THE END";
 		private string titleTHANKYOU = "Thank you for playing!";
 		private Vector2 titleTHEENDOrigin;
-		private Vector2 titleTHANKYOUorigin;
+		private Vector2 titleTHANKYOUOrigin;
 
 		private Button btnContinue;
 		private Button btnBack;
@@ -43,7 +43,7 @@ namespace Daldetia.Screens
 
 			jumpEffectTitle = new JumpScaleEffect(title.Scale, title.Scale + new Vector2(.02f));
 			titleTHEENDOrigin = MainGame.bronicFont.MeasureString(titleTHEEND) / 2;
-			titleTHANKYOUorigin = MainGame.bronicFont.MeasureString(titleTHANKYOU) / 2;
+			titleTHANKYOUOrigin = MainGame.bronicFont.MeasureString(titleTHANKYOU) / 2;
 			background = new Sprite(content.Load<Microsoft.Xna.Framework.Graphics.Texture2D>("Textures\\MainMenu\\background"), MainGame.ScreenOrigin);
 
 			//buttons
@@ -110,7 +110,7 @@ namespace Daldetia.Screens
 
 			MainGame.spriteBatch.DrawTextLine(MainGame.bronicFont, titleTHEEND, Color.Black, Color.White, new Vector2(2), 0, MainGame.ScreenOrigin + new Vector2(0, 200), titleTHEENDOrigin, SpriteBatchExtension.TextStyle.Bordered);
 
-			MainGame.spriteBatch.DrawTextLine(MainGame.bronicFont, titleTHANKYOU, Color.Black, MainGame.ActiveTextColor, Vector2.One, 0, MainGame.ScreenOrigin + new Vector2(0, 300), titleTHANKYOUorigin, SpriteBatchExtension.TextStyle.Bordered);
+			MainGame.spriteBatch.DrawTextLine(MainGame.bronicFont, titleTHANKYOU, Color.Black, MainGame.ActiveTextColor, Vector2.One, 0, MainGame.ScreenOrigin + new Vector2(0, 300), titleTHANKYOUOrigin, SpriteBatchExtension.TextStyle.Bordered);
 
 			btnContinue.Draw(gameTime);
 			

@@ -18,7 +18,7 @@ namespace Daldetia.Managers.Screen
 		private Screen activeScreen;
 		private int increment = 20;
 		private int direction = 1;
-		private Boolean schowSetScreenEnable = true;
+		private Boolean showSetScreenEnable = true;
 		private float centerSetScreen, hideSetScreen;
 		private Screen nextScreen;
 		private int offset;
@@ -118,7 +118,7 @@ namespace Daldetia.Managers.Screen
 		{
 			if (screen != null)
 			{				
-				if (schowSetScreenEnable && activeScreen != null && screen.ShowSetScreen)
+				if (showSetScreenEnable && activeScreen != null && screen.ShowSetScreen)
 				{
 					nextScreen = screen;
 					showSetScreen = true;
@@ -143,7 +143,7 @@ namespace Daldetia.Managers.Screen
 		{
 			var delta = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
-			if (schowSetScreenEnable && showSetScreen && sleep <= 0)
+			if (showSetScreenEnable && showSetScreen && sleep <= 0)
 			{
 				if (offset >= hideSetScreen && direction < 0)
 				{
