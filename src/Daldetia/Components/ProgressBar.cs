@@ -43,7 +43,7 @@ namespace Daldetia.Components
             fullRecangle.Width =(int)(texture.Width/max* Value);
         }
 
-		public virtual void Draw(GameTime gameTima,SpriteBatch spriteBatch)
+		public virtual void Draw(GameTime gameTime,SpriteBatch spriteBatch)
         {
 
             spriteBatch.Draw(texture, position, emptyRectangle, Color.White);
