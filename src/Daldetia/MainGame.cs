@@ -327,7 +327,7 @@ namespace Daldetia
           
             if (popup!=null &&!messageBox.visible)
             {
-				fadeBg.Draw(gameTime,popupWindowsManager.activePopup.fadebgColor);
+				fadeBg.Draw(gameTime,popupWindowsManager.activePopup.fadeBgColor);
 				spriteBatch.Draw(popup, popupWindowsManager.activePopup.Position, null, Color.White, 0, popupWindowsManager.activePopup.Origin, popupWindowsManager.activePopup.Scale, SpriteEffects.None, 0f);
             }
           

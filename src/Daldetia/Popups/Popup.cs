@@ -26,7 +26,7 @@ namespace Daldetia
         JumpScaleEffect jumpEffect;
 
 
-        public Color fadebgColor = Color.White * 0.5f;
+        public Color fadeBgColor = Color.White * 0.5f;
 		internal  bool showBackground=true;
 
 

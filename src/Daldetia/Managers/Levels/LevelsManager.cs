@@ -17,7 +17,7 @@ namespace Daldetia.Managers.Levels
 			Current, Finished_1, Finished_2, Finished_3, Disabled
 		}
 
-		JumpScaleEffect markereffect;
+		JumpScaleEffect markerEffect;
 
 		public Status GetStatus(Level level)
 		{
@@ -39,7 +39,7 @@ namespace Daldetia.Managers.Levels
         {
 			LoadLevels();
 			
-			markereffect = new JumpScaleEffect(new Vector2(-5), new Vector2(5));
+			markerEffect = new JumpScaleEffect(new Vector2(-5), new Vector2(5));
         }
 
 		public MapLevels GetAllLevels()
